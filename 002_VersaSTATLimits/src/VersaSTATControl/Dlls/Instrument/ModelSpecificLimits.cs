@@ -155,6 +155,26 @@ namespace VersaStatLimits
         public override double MaxACRMSAmps { get { return 0.2; } }
     }
 
+    public class VersaSTAT42ALimits : VersaSTAT4Limits
+    {
+        public VersaSTAT42ALimits()
+        {
+            m_strName = "VersaSTAT4 2A";
+            MaxAppliedCurrent = 2.0;
+            MinAppliedCurrent = -2.0;
+        }
+
+        public override double MaxACRMSAmps { get { return 1.0; } }
+    }
+
+    public class VersaSTAT3Limits : Limits
+    {
+        public VersaSTAT3Limits()
+        {
+            m_strName = "VersaSTAT 3";
+        }
+    }
+
     public class VersaSTAT3FLimits : Limits
     {
         public VersaSTAT3FLimits()
@@ -183,6 +203,24 @@ namespace VersaStatLimits
         public override double MinStepWidth { get { return 0.000002; } }
 
         public override string[] EISCurrentRanges { get { return new string[] { "Auto", "2A", "200mA", "20mA", "2mA", "200uA", "20uA", "2uA" }; } }
+
+        public override string[] Filters { get { return new string[] { "Auto", "None", "200kHz", "1kHz", "100Hz", "10Hz", "1Hz" }; } }
+
+        public override string[] BandwidthLimits { get { return new string[] { "Auto", "High Stability", "High Speed", "100kHz", "10kHz", "1kHz", "100Hz" }; } }
+    }
+
+    public class PMC500HILimits : Limits
+    {
+        public PMC500HILimits()
+        {
+            m_strName = "PMC-500/HI";
+            MaxAppliedCurrent = 0.5;
+            MinAppliedCurrent = -0.5;
+            CurrentRanges = new string[] { "Auto", "2A", "200mA", "20mA", "2mA", "200uA", "20uA", "2uA", "200nA", "20nA", "4nA" };
+            CurrentRangeValues = new double[] { 2, 0.2, 0.02, 0.002, 0.0002, 0.00002, 0.000002, 0.0000002, 0.00000002, 0.000000004 };
+        }
+
+        public override double MinStepWidth { get { return 0.000002; } }
 
         public override string[] Filters { get { return new string[] { "Auto", "None", "200kHz", "1kHz", "100Hz", "10Hz", "1Hz" }; } }
 
