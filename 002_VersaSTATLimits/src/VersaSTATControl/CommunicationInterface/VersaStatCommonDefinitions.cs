@@ -79,6 +79,9 @@ public static class VersaStatCommonDefinitions
         [Description("AC Calibration Type - V3, V3F, V4 Rev 4 Board - Calibrate()")]
         V3V4Rev4Base = 2,
 
+        [Description("AC Calibration Type - Pre V3 (or undefined) Board - CalibrateV3V4()")]
+        PreV3V4 = 3,
+
         [Description("AC Calibration Type - PARSTAT4000, PARSTAT4000Plus, PARSTAT4000A - Calibrate4000HF()")]
         PARSTAT4000Base = 10,
 
