@@ -7,55 +7,13 @@ namespace VersaSTATControl
     /// <summary>
     /// AC calibration of one impedance point for the PARSTAT4000, PARSTAT4000Plus and PARSTAT4000A.
     /// No file gives its correction tables, so Magnitude and Phase pass the values through,
-    /// as CalibrateV3V42A does outside its tables.
+    /// as CalibrateLCI does.
     /// </summary>
-    class Calibrate4000HF
+    class Calibrate4000HF : CalibrateLCI
     {
-        protected double m_dMagnitude;
-        protected double m_dPhase;
-        protected double m_dFrequency;
-        protected int m_iIRange;
-        protected uint m_uiStatus;
-
         public Calibrate4000HF(double dMagnitude, double dPhase, double dFrequency, int iIRange, uint uiStatus)
+            : base(dMagnitude, dPhase, dFrequency, iIRange, uiStatus)
         {
-            m_dMagnitude = dMagnitude;
-            m_dPhase = dPhase;
-            m_dFrequency = dFrequency;
-            m_iIRange = iIRange;
-            m_uiStatus = uiStatus;
-        }
-
-        public double Magnitude
-        {
-            get
-            {
-                return (m_dMagnitude);
-            }
-        }
-
-        public double Phase
-        {
-            get
-            {
-                return (m_dPhase);
-            }
-        }
-
-        public double Real
-        {
-            get
-            {
-                return (Magnitude * Math.Cos(Phase / 57.295779));
-            }
-        }
-
-        public double Imaginary
-        {
-            get
-            {
-                return (Magnitude * Math.Sin(Phase / 57.295779));
-            }
         }
     }
 }
