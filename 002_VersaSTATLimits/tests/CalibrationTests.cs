@@ -35,7 +35,7 @@ namespace VersaSTATControl.Tests
         // The layout ParseCalibrationDataString reads: [Date=..][DataFormatType=..][CalibrationTechniqueType=..]
         // then one [Name=[..],[..],...] per table with 17 polynomials by frequency band.
         // Table t, band b holds t + 0.5 + b * 1E-6 * f.
-        static string CalString(int tables) =>
+        internal static string CalString(int tables) =>
             "[Date=2024-01-01][DataFormatType=1][CalibrationTechniqueType=2]" + string.Concat(
                 Enumerable.Range(3, tables).Select(t => $"[T{t}=" +
                     string.Join(",", Enumerable.Range(0, 17).Select(b => $"[ {t}.5 {b}E-6 ]")) + "]"));
