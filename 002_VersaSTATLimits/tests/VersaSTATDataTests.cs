@@ -105,6 +105,10 @@ namespace VersaSTATControl.Tests
             foreach (var (type, value) in new[] { ("Point", 7.0), ("Segment", 2.0), ("Potential (V)", 0.5), ("Current (A)", -(double)0.002f),
                 ("Elapsed Time (s)", 3.0), ("Frequency (Hz)", 100.0), ("Zre (ohms)", 10.0), ("Zim (ohms)", -5.0) })
                 Assert.Equal(new[] { value }, Get(d, type));
+
+            d.DataPointSelection(0, true);
+            d.ClearSelected();   // trims every raw list, the ZAux ones too
+            Assert.Equal(0, d.NumPointsReady);
         }
 
         [Fact]
@@ -119,7 +123,7 @@ namespace VersaSTATControl.Tests
         [Fact]
         public void ClearSelectedRemovesTheSelectedVisiblePoints()
         {
-            // binary points, told apart by their time (s): ArrayList points lack the ZAux lists that ClearSelected trims
+            // points told apart by their time (s)
             var d = Decode(Dc(0), Dc(1000000, seg: 2), Dc(2000000, seg: 2), Dc(3000000, seg: 2), Dc(4000000, seg: 2));
             d.SegmentsToView = "Segments 2";
             d.FilterChanged();

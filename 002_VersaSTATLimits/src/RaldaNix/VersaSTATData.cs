@@ -1712,6 +1712,10 @@ namespace VersaSTATControl
 						m_RawZ2Imag.Add(coreData.m_fZ2imag);
 						m_RawACAmplitude.Add(coreData.m_fACAmplitude);
 						m_RawCycleNumber.Add(0);
+						m_RawEAuxReal.Add(0.0f);
+						m_RawEAuxImag.Add(0.0f);
+						m_RawZAuxReal.Add(0.0f);
+						m_RawZAuxImag.Add(0.0f);
 					}
 					
 					ProcessLastPoint();
