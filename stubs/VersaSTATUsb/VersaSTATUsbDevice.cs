@@ -353,7 +353,7 @@ namespace WinUsbInterface
 				double dDivider = b18Bit ? 262143.0 : bPMC200 ? 1048575.0 : 65535.0;
 				double dELsb = (b18Bit ? 60.0 : bP4KNew ? 20.05 : bPMC200 ? 20.48 / 1.005 : 20.0) / dDivider * 1.005;
 				double dILsb = (bP4K ? 25.0 : bP4KNew ? 25.0625 : bPMC200 ? 20.0 * 1.024 / 1.005 : 20.0) / dDivider * 1.005;
-				// the current ADC is scaled to the decade below the range; it reads inverted, but on the PARSTAT 4000 family
+				// the current reads 10 V at the range's full scale, inverted but on the PARSTAT 4000 family's ranges from 20mA down
 				double dISign = ((bP4K || bP4KNew) && iRange >= 4) ? 1.0 : -1.0;
 
 				Put(writer, BitConverter.GetBytes((ushort)0));
