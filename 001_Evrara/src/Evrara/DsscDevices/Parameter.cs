@@ -14,7 +14,7 @@ namespace JalviRel.DsscDevices
 		private double m_SetPoint;
 		private bool m_bIsAtSetPoint;
 
-		// description: shown by the host's user interface; nothing here reads it
+		// description: the fifth argument (Tls10Device passes null); not kept, nothing reads it
 		public Parameter(string name, string unit, double min, double max, string description)
 		{
 			m_Name = name;
