@@ -87,7 +87,7 @@ class Tls10Sim
 			string command;
 			while ((command = Console.ReadLine()) != null)
 				Console.WriteLine(Reply(command));
+			File.Delete(registration);
 		}
-		File.Delete(registration);
 	}
 }
