@@ -77,13 +77,12 @@ namespace VersaSTATControl.Tests
             Assert.True(experiment.Start());
             experiment.Skip();
             Assert.False(experiment.AddPotentiostatic("0.9"));
-            Thread.Sleep(100);
             experiment.Stop();
             Assert.False(experiment.IsSequenceRunning());
 
             int iCount = experiment.GetNumPointsAvailable();
             double[] segments = experiment.GetDataSegment(0, iCount);
-            Assert.True(System.Array.IndexOf(segments, 2.0) < VersaSTATUsbDevice.PointsPerAction);
+            Assert.InRange(System.Array.IndexOf(segments, 2.0), 1, VersaSTATUsbDevice.PointsPerAction - 1);
             Assert.DoesNotContain(3.0, segments);
             Assert.Equal(3, experiment.GetActionList().Split('\n').Length);
         }

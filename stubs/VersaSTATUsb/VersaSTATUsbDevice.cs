@@ -177,9 +177,11 @@ namespace WinUsbInterface
 						m_tStart = m_tActionStart = DateTime.UtcNow;
 						break;
 					case "STOP":
+						Advance();
 						m_bRunning = false;
 						break;
 					case "SKIP":
+						Advance();
 						if (m_bRunning)
 							NextAction(DateTime.UtcNow);
 						break;
