@@ -15,10 +15,7 @@ namespace CenterSpace.NMath.Core
         // Text such as "[ 1.0025 1.68E-07 ]", numbers written in the current culture.
         public DoubleVector(string text)
         {
-            string s = text.Trim();
-            if (!s.StartsWith("[") || !s.EndsWith("]"))
-                throw new FormatException("Not a bracketed list: " + text);
-            Elements = s.Substring(1, s.Length - 2)
+            Elements = text.Trim().TrimStart('[').TrimEnd(']')
                 .Split((char[])null, StringSplitOptions.RemoveEmptyEntries)
                 .Select(n => double.Parse(n, NumberStyles.Float, CultureInfo.CurrentCulture))
                 .ToArray();
