@@ -1,3 +1,4 @@
+using System;
 using System.Threading;
 using WinUsbInterface;
 using Xunit;
@@ -57,12 +58,17 @@ namespace VersaSTATControl.Tests
             Experiment experiment = m_Instrument.Experiment;
             experiment.AddMeasureOpenCircuit();
             experiment.AddEISPotentiostatic("10,1000,0.01");
-            RunToEnd();
-
             int n = VersaSTATUsbDevice.PointsPerAction;
+            Assert.True(experiment.Start());
+            // the whole run in one read: every AC point must keep its full length
+            Thread.Sleep(TimeSpan.FromTicks(VersaSTATUsbDevice.PointInterval.Ticks * (2 * n + 8)));
+
+            Assert.Equal(2 * n, experiment.GetNumPointsAvailable());
+            Assert.False(experiment.IsSequenceRunning());
             Assert.Equal(0.2f, experiment.GetLastMeasuredOC(), 3);
             Assert.Equal(10.0, experiment.GetDataFrequency(n), 3);
             Assert.Equal(1000.0, experiment.GetDataFrequency(2 * n - 1), 1);
+            Assert.True(experiment.GetDataElapsedTime(2 * n - 1) > experiment.GetDataElapsedTime(n - 1));
             foreach (double z in experiment.GetDataImpedanceMagnitude(n, n))
                 Assert.InRange(z, 495.0, 505.0);   // the resistor, within the AC calibration's correction
         }

@@ -332,6 +332,7 @@ namespace WinUsbInterface
 				// E, Ereal, Eimag, Zreal, Zimag, E2, E2real, E2imag, Z2real, Z2imag, frequency, I, Ireal, Iimag, AC amplitude
 				foreach (double dValue in new double[] { dE, dIAC * cell.Resistance, 0, cell.Resistance, 0, 0, 0, 0, 0, 0, dFrequency, 0, dIAC, 0, dApplied })
 					Put(writer, BitConverter.GetBytes((float)dValue));
+				Put(writer, BitConverter.GetBytes(0));
 			}
 			else
 			{
