@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Threading;
 using JalviRel.DsscDevices;
@@ -80,6 +81,19 @@ namespace JalviRel.DeviceInterface.Evrara.Tests
             m_Device.SetAddress("COM10");
             Assert.Throws<DeviceUserMsgException>(() => m_Device.Connect());
             Assert.False(m_Device.IsConnected);
+        }
+
+        [Fact]
+        public void ConnectToALightSourceThatDoesNotAnswerClosesThePort()
+        {
+            m_Processes.Add(Process.Start("socat", "-u pty,link=COM15,raw,echo=0 /dev/null"));   // takes the commands, never answers
+            Assert.True(SpinWait.SpinUntil(() => File.Exists("COM15"), 10000));
+            string pty = File.ResolveLinkTarget("COM15", false).FullName;
+
+            Tls10 tls = Open("COM15");
+
+            Assert.False(tls.IsConnected);
+            Assert.DoesNotContain(pty, Directory.GetFiles("/proc/self/fd").Select(fd => new FileInfo(fd).LinkTarget));
         }
 
         [Fact]

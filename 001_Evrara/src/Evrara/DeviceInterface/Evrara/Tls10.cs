@@ -25,7 +25,7 @@ namespace JalviRel.DeviceInterface.Evrara
 		}
 
 		/// <summary>
-		/// Opens the port; connected only once the light source answers on it.
+		/// Opens the port; connected only once the light source answers on it, else the port is closed again.
 		/// </summary>
 		public void Connect()
 		{
@@ -43,6 +43,7 @@ namespace JalviRel.DeviceInterface.Evrara
 				}
 				catch (TimeoutException)
 				{
+					Disconnect();
 				}
 			}
 		}
