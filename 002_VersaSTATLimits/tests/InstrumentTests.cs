@@ -1,3 +1,4 @@
+using System.Globalization;
 using VersaStatLimits;
 using WinUsbInterface;
 using Xunit;
@@ -40,6 +41,19 @@ namespace VersaSTATControl.Tests
             immediate.SetCellInternal();   // the 1 kohm dummy cell, no open-circuit potential
             immediate.UpdateStatus();
             Assert.Equal(0.00125, immediate.GetI(), 9);
+
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");   // a comma as decimal separator: the instrument still takes a point
+            try
+            {
+                immediate.SetDCPotential(0.5f);
+                immediate.UpdateStatus();
+                Assert.Equal(0.0005, immediate.GetI(), 9);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Theory]

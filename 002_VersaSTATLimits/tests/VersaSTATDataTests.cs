@@ -121,6 +121,34 @@ namespace VersaSTATControl.Tests
         }
 
         [Fact]
+        public void DeltaCurrentReverseMinusForwardPairsEachForwardPointWithTheReverseBefore()
+        {
+            // even points forward, odd reverse; shown negated like the current, the first forward point alone
+            var d = Feed(P(0, 1, i: 1), P(1, 1, i: 3), P(2, 1, i: 7), P(3, 1, i: 15));
+
+            Assert.Equal(new[] { -1.0, double.NaN, 4, double.NaN }, Get(d, "Delta I (R-F) (A)"));
+        }
+
+        [Fact]
+        public void CoulombicEfficiencyPerCyclePairsTheChargesOfEachCycleWhilePointsAreHidden()
+        {
+            // a cycle: CCCV charge over two segments (0x100000 carries the charge on), then a constant-current discharge
+            C.ACTIONID[] actions = { C.ACTIONID.CCCV, C.ACTIONID.CCCV, C.ACTIONID.CONSTANTCURRENT };
+            float[] currents = { 2, 2, -1, 3, 3, -3 };   // per cycle: charges 4 and 6, discharges -1 and -3
+            var d = Feed(Enumerable.Range(0, 6).Select(k =>
+            {
+                var p = P((uint)k, (uint)k + 1, k + 1, currents[k], k % 3 == 1 ? 0x100000u : 0);
+                p.m_uiActionId = (uint)actions[k % 3];
+                return p;
+            }).ToArray());
+            d.ShowEvery = "3";
+            d.DataReduction = 2;
+            d.FilterChanged();
+
+            Assert.Equal(new[] { 0.25, 0.5 }, Get(d, "Coulombic Efficiency Per Cycle"));
+        }
+
+        [Fact]
         public void ClearSelectedRemovesTheSelectedVisiblePoints()
         {
             // points told apart by their time (s)

@@ -4,8 +4,10 @@
 // that Immediate sends from its state and a resistive cell (the internal dummy cell or the external
 // cell: a resistor behind an open-circuit potential), and runs experiment sequences, returning one
 // segment of points per action in the big-endian layout that VersaSTATData.ProcessNewData reads.
+// Numbers in commands and replies carry a decimal point, whatever the PC's culture.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 
 namespace WinUsbInterface
@@ -138,8 +140,8 @@ namespace WinUsbInterface
 					case "CELL": m_bCellOn = strArg == "ON"; break;
 					case "CPTH": m_bDummyCell = strArg == "DUMMY"; break;
 					case "MODE": m_bGalvanostat = strArg == "GSTAT"; break;
-					case "CPDR": m_dPotential = double.Parse(strArg); break;
-					case "CPOT": m_dDAC = double.Parse(strArg); break;
+					case "CPDR": m_dPotential = double.Parse(strArg, CultureInfo.InvariantCulture); break;
+					case "CPOT": m_dDAC = double.Parse(strArg, CultureInfo.InvariantCulture); break;
 					case "SFRQ":
 					case "SRDC":
 					case "EDSS":
@@ -236,7 +238,7 @@ namespace WinUsbInterface
 			if (Math.Abs(dI) > RangeAmps(m_iRange))
 				iStatus |= 0x10000;
 
-			return dE + "~" + dI + "~" + iStatus;
+			return dE.ToString(CultureInfo.InvariantCulture) + "~" + dI.ToString(CultureInfo.InvariantCulture) + "~" + iStatus;
 		}
 
 		private static double[] ParseValues(string strParameters)

@@ -2084,9 +2084,9 @@ namespace VersaSTATControl
 						}
 						else if(strType == "Coulombic Efficiency Per Cycle")
 						{
-							double y = Convert.ToDouble( m_RawChargePerCycle[iAdjustedIndex] );
+							double y = Convert.ToDouble( m_RawChargePerCycle[2 * x] );
 							iAdjustedIndex++;
-							double z = Convert.ToDouble( m_RawChargePerCycle[iAdjustedIndex] );
+							double z = Convert.ToDouble( m_RawChargePerCycle[2 * x + 1] );
 
 							if( z < y )
 								dValues[x] = Math.Abs(z/y);
@@ -2380,7 +2380,7 @@ namespace VersaSTATControl
 						{
 							if(iAdjustedIndex%2 == 0)
 							{
-								if(iAdjustedIndex == 1)
+								if(iAdjustedIndex == 0)
 								{
 									if(!this.m_bPositiveCurrentPolarity)
 									{
@@ -2395,12 +2395,12 @@ namespace VersaSTATControl
 								{
 									if(!this.m_bPositiveCurrentPolarity)
 									{
-										dValues[x] = -1.0 * Convert.ToDouble(m_RawIData[iAdjustedIndex])/this.m_dWorkingElectrodeArea;
+										dValues[x] = -1.0 * Convert.ToDouble(m_RawIData[iAdjustedIndex - 1])/this.m_dWorkingElectrodeArea;
 										dValues[x] -= (-1.0 *(Convert.ToDouble(m_RawIData[iAdjustedIndex])/this.m_dWorkingElectrodeArea));
 									}
 									else
 									{
-										dValues[x] = Convert.ToDouble(m_RawIData[iAdjustedIndex])/this.m_dWorkingElectrodeArea;
+										dValues[x] = Convert.ToDouble(m_RawIData[iAdjustedIndex - 1])/this.m_dWorkingElectrodeArea;
 										dValues[x] -= Convert.ToDouble(m_RawIData[iAdjustedIndex])/this.m_dWorkingElectrodeArea;
 									}
 								}

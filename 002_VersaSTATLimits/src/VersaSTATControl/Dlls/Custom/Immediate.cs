@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Data;
+using System.Globalization;
 using System.Windows.Forms;
 
 namespace VersaSTATControl
@@ -271,7 +272,7 @@ namespace VersaSTATControl
 			if(fVoltage >= -10.0 && fVoltage <= 10.0)
 			{
 				m_Instrument.SendDirectCommand("MODE PSTAT");
-				m_Instrument.SendDirectCommand("CPDR ~" + fVoltage + "~");
+				m_Instrument.SendDirectCommand("CPDR ~" + fVoltage.ToString(CultureInfo.InvariantCulture) + "~");
 
 			}
 		}
@@ -492,7 +493,7 @@ namespace VersaSTATControl
 							break;
 					}
 
-					m_Instrument.SendDirectCommand("CPOT ~" + fDAC + "~");
+					m_Instrument.SendDirectCommand("CPOT ~" + fDAC.ToString(CultureInfo.InvariantCulture) + "~");
 
 				}
 			}
@@ -506,7 +507,7 @@ namespace VersaSTATControl
 		{
 			if(fFrequency >= 0.000001 && fFrequency <= 1000000.0)
 			{
-				m_Instrument.SendDirectCommand("SFRQ~" + fFrequency + "~");
+				m_Instrument.SendDirectCommand("SFRQ~" + fFrequency.ToString(CultureInfo.InvariantCulture) + "~");
 			}
 		}
 
@@ -519,7 +520,7 @@ namespace VersaSTATControl
 			//Max value of ac amplitude depends on the instrument, region, etc
 			if(fRMSAmplitude > 0.0 && fRMSAmplitude < 1.0)
 			{
-				m_Instrument.SendDirectCommand("SRDC ~" + fRMSAmplitude + "~");
+				m_Instrument.SendDirectCommand("SRDC ~" + fRMSAmplitude.ToString(CultureInfo.InvariantCulture) + "~");
 			}
 		}
 
@@ -566,8 +567,8 @@ namespace VersaSTATControl
 
 					if(splitString.Length == 3)
 					{
-						m_dMeasuredE = Convert.ToDouble(splitString[0]);
-						m_dMeasuredI = Convert.ToDouble(splitString[1]);
+						m_dMeasuredE = Convert.ToDouble(splitString[0], CultureInfo.InvariantCulture);
+						m_dMeasuredI = Convert.ToDouble(splitString[1], CultureInfo.InvariantCulture);
 						m_iStatus = Convert.ToInt32(splitString[2]);
 
 					}
