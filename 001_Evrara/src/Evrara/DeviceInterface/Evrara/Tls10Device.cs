@@ -102,7 +102,7 @@ namespace JalviRel.DeviceInterface.Evrara
 				}
 				else
 				{
-					Settings = (Tls10Settings)global::JalviRel.DeviceInterface.Settings.Deserialize(typeof(Tls10Settings), value);
+					Settings = global::JalviRel.DeviceInterface.Settings.Deserialize(typeof(Tls10Settings), value);
 				}
 			}
 		}
@@ -180,15 +180,12 @@ namespace JalviRel.DeviceInterface.Evrara
 
 		public IDictionary<string, string> Search()
 		{
-			Dictionary<string, string> AvailablePorts = new Dictionary<string, string>();
-			Dictionary<string, string> AvailablePorts2 = new Dictionary<string, string>();
+			Dictionary<string, string> AvailablePorts = SetupDiWrap.GetComPorts("Prolific USB-to-Serial Comm Port");
+			Dictionary<string, string> UsbSerialPorts = SetupDiWrap.GetComPorts("USB Serial Port");
 
-			AvailablePorts = SetupDiWrap.GetComPorts("Prolific USB-to-Serial Comm Port");
-			AvailablePorts2 = SetupDiWrap.GetComPorts("USB Serial Port");
-
-			foreach (string key in AvailablePorts2.Keys)
+			foreach (string key in UsbSerialPorts.Keys)
 				if (!AvailablePorts.ContainsKey(key))
-					AvailablePorts.Add(key, AvailablePorts2[key]);
+					AvailablePorts.Add(key, UsbSerialPorts[key]);
 
 			return AvailablePorts;
 		}
