@@ -36,299 +36,299 @@ namespace VersaSTATControl
         bool AddConstantCurrent(string strParameters);
         [DispId(15)]
         bool AddConstantPotential(string strParameters);
-        [DispId(0x10)]
+        [DispId(16)]
         bool AddConstantPower(string strParameters);
-        [DispId(0x11)]
+        [DispId(17)]
         bool AddConstantResistance(string strParameters);
-        [DispId(0x12)]
+        [DispId(18)]
         bool AddCorrosionOpenCircuit(string strParameters);
-        [DispId(0x13)]
+        [DispId(19)]
         bool AddCyclicPolarization(string strParameters);
         [DispId(20)]
         bool AddCyclicVoltammetry(string strParameters);
-        [DispId(0x15)]
+        [DispId(21)]
         bool AddDACControl(string strParameters);
-        [DispId(0x16)]
+        [DispId(22)]
         bool AddDiffPulseVoltammetry(string strParameters);
-        [DispId(0x17)]
+        [DispId(23)]
         bool AddEISGalvanostatic(string strParameters);
-        [DispId(0x18)]
+        [DispId(24)]
         bool AddEISPotentiostatic(string strParameters);
-        [DispId(0x19)]
+        [DispId(25)]
         bool AddElectrochemicalNoise(string strParameters);
-        [DispId(0x1a)]
+        [DispId(26)]
         bool AddEnergyOpenCircuit(string strParameters);
-        [DispId(0x1b)]
+        [DispId(27)]
         bool AddFastGalvanicPulses(string strParameters);
-        [DispId(0x1c)]
+        [DispId(28)]
         bool AddFastPotentialPulses(string strParameters);
-        [DispId(0x1d)]
+        [DispId(29)]
         bool AddGalvanicControlLPR(string strParameters);
         [DispId(30)]
         bool AddGalvanicCorrosion(string strParameters);
-        [DispId(0x1f)]
+        [DispId(31)]
         bool AddGalvanodynamic(string strParameters);
-        [DispId(0x20)]
+        [DispId(32)]
         bool AddGalvanostatic(string strParameters);
-        [DispId(0x21)]
+        [DispId(33)]
         bool AddLinearPolarizationResistance(string strParameters);
-        [DispId(0x22)]
+        [DispId(34)]
         bool AddLinearScanVoltammetry(string strParameters);
-        [DispId(0x23)]
+        [DispId(35)]
         bool AddLoop(string strParameters);
-        [DispId(0x24)]
+        [DispId(36)]
         bool AddMeasureOpenCircuit();
-        [DispId(0x25)]
+        [DispId(37)]
         bool AddMultiCyclicVoltammetry(string strParameters);
-        [DispId(0x26)]
+        [DispId(38)]
         bool AddMultiVertexScan(string strParameters);
-        [DispId(0x27)]
+        [DispId(39)]
         bool AddNormalPulseVoltammetry(string strParameters);
         [DispId(40)]
         bool AddOpenCircuit(string strParameters);
-        [DispId(0x29)]
+        [DispId(41)]
         bool AddPotentiodynamic(string strParameters);
-        [DispId(0x2a)]
+        [DispId(42)]
         bool AddPotentiostatic(string strParameters);
-        [DispId(0x2b)]
+        [DispId(43)]
         bool AddRecurrentGalvanicPulses(string strParameters);
-        [DispId(0x2c)]
+        [DispId(44)]
         bool AddRecurrentPotentialPulses(string strParameters);
-        [DispId(0x2d)]
+        [DispId(45)]
         bool AddReverseNormalPulseVoltammetry(string strParameters);
-        [DispId(0x2e)]
+        [DispId(46)]
         bool AddSplitLPR(string strParameters);
-        [DispId(0x2f)]
+        [DispId(47)]
         bool AddSquarewaveVoltammetry(string strParameters);
-        [DispId(0x30)]
+        [DispId(48)]
         bool AddStaircaseCyclicVoltammetry(string strParameters);
-        [DispId(0x31)]
+        [DispId(49)]
         bool AddStaircaseLinearScanVoltammetry(string strParameters);
         [DispId(50)]
         bool AddStaircaseMultiCyclicVoltammetry(string strParameters);
-        [DispId(0x33)]
+        [DispId(51)]
         bool AddTafel(string strParameters);
-        [DispId(0x34)]
+        [DispId(52)]
         bool AddZeroResistanceAmmeter(string strParameters);
-        [DispId(0x35)]
+        [DispId(53)]
         double[] GetDataAAIChn0(int iStart, int iNumPoints);
-        [DispId(0x36)]
+        [DispId(54)]
         double[] GetDataAAIChn1(int iStart, int iNumPoints);
-        [DispId(0x37)]
+        [DispId(55)]
         double[] GetDataAAIChn2(int iStart, int iNumPoints);
-        [DispId(0x38)]
+        [DispId(56)]
         double[] GetDataAAIChn3(int iStart, int iNumPoints);
-        [DispId(0x39)]
+        [DispId(57)]
         double[] GetDataAdmittanceImaginary(int iStart, int iNumPoints);
-        [DispId(0x3a)]
+        [DispId(58)]
         double[] GetDataAdmittanceMagnitude(int iStart, int iNumPoints);
-        [DispId(0x3b)]
+        [DispId(59)]
         double[] GetDataAdmittancePhase(int iStart, int iNumPoints);
         [DispId(60)]
         double[] GetDataAdmittanceReal(int iStart, int iNumPoints);
-        [DispId(0x3d)]
+        [DispId(61)]
         double[] GetDataAppliedPotential(int iStart, int iNumPoints);
-        [DispId(0x3e)]
+        [DispId(62)]
         double[] GetDataCapacitanceImaginary(int iStart, int iNumPoints);
-        [DispId(0x3f)]
+        [DispId(63)]
         double[] GetDataCapacitanceMagnitude(int iStart, int iNumPoints);
-        [DispId(0x40)]
+        [DispId(64)]
         double[] GetDataCapacitanceReal(int iStart, int iNumPoints);
-        [DispId(0x41)]
+        [DispId(65)]
         double[] GetDataCharge(int iStart, int iNumPoints);
-        [DispId(0x42)]
+        [DispId(66)]
         string[] GetDataComment(int iStart, int iNumPoints);
-        [DispId(0x43)]
+        [DispId(67)]
         double[] GetDataCurrent(int iStart, int iNumPoints);
-        [DispId(0x44)]
+        [DispId(68)]
         double[] GetDataCurrentRange(int iStart, int iNumPoints);
-        [DispId(0x45)]
+        [DispId(69)]
         double[] GetDataDeltaCurrentFR(int iStart, int iNumPoints);
         [DispId(70)]
         double[] GetDataDeltaCurrentRF(int iStart, int iNumPoints);
-        [DispId(0x47)]
+        [DispId(71)]
         double[] GetDataEGain(int iStart, int iNumPoints);
-        [DispId(0x48)]
+        [DispId(72)]
         double[] GetDataElapsedTime(int iStart, int iNumPoints);
-        [DispId(0x49)]
+        [DispId(73)]
         double[] GetDataForwardCurrent(int iStart, int iNumPoints);
-        [DispId(0x4a)]
+        [DispId(74)]
         double[] GetDataFrequency(int iStart, int iNumPoints);
-        [DispId(0x4b)]
+        [DispId(75)]
         double[] GetDataIACImaginary(int iStart, int iNumPoints);
-        [DispId(0x4c)]
+        [DispId(76)]
         double[] GetDataIACMagnitude(int iStart, int iNumPoints);
-        [DispId(0x4d)]
+        [DispId(77)]
         double[] GetDataIACPhase(int iStart, int iNumPoints);
-        [DispId(0x4e)]
+        [DispId(78)]
         double[] GetDataIACReal(int iStart, int iNumPoints);
-        [DispId(0x4f)]
+        [DispId(79)]
         double[] GetDataIGain(int iStart, int iNumPoints);
         [DispId(80)]
         double[] GetDataImpedanceImaginary(int iStart, int iNumPoints);
-        [DispId(0x51)]
+        [DispId(81)]
         double[] GetDataImpedanceMagnitude(int iStart, int iNumPoints);
-        [DispId(0x52)]
+        [DispId(82)]
         double[] GetDataImpedancePhase(int iStart, int iNumPoints);
-        [DispId(0x53)]
+        [DispId(83)]
         double[] GetDataImpedanceReal(int iStart, int iNumPoints);
-        [DispId(0x54)]
+        [DispId(84)]
         double[] GetDataInductance(int iStart, int iNumPoints);
-        [DispId(0x55)]
+        [DispId(85)]
         double[] GetDataOneOverCapacitance(int iStart, int iNumPoints);
-        [DispId(0x56)]
+        [DispId(86)]
         double[] GetDataOneOverCapacitanceSquared(int iStart, int iNumPoints);
-        [DispId(0x57)]
+        [DispId(87)]
         double[] GetDataOneOverSqrtOfFrequency(int iStart, int iNumPoints);
-        [DispId(0x58)]
+        [DispId(88)]
         double[] GetDataPoint(int iStart, int iNumPoints);
-        [DispId(0x59)]
+        [DispId(89)]
         double[] GetDataPotential(int iStart, int iNumPoints);
         [DispId(90)]
         double[] GetDataReverseCurrent(int iStart, int iNumPoints);
-        [DispId(0x5b)]
+        [DispId(91)]
         double[] GetDataSegment(int iStart, int iNumPoints);
-        [DispId(0x5c)]
+        [DispId(92)]
         double[] GetDataSqrtOfFrequency(int iStart, int iNumPoints);
-        [DispId(0x5d)]
+        [DispId(93)]
         double[] GetDataSyncADCInput(int iStart, int iNumPoints);
-        [DispId(0x5e)]
+        [DispId(94)]
         double[] GetDataVACImaginary(int iStart, int iNumPoints);
-        [DispId(0x5f)]
+        [DispId(95)]
         double[] GetDataVACMagnitude(int iStart, int iNumPoints);
-        [DispId(0x60)]
+        [DispId(96)]
         double[] GetDataVACPhase(int iStart, int iNumPoints);
-        [DispId(0x61)]
+        [DispId(97)]
         double[] GetDataVACReal(int iStart, int iNumPoints);
-        [DispId(0x62)]
+        [DispId(98)]
         double GetDataAAIChn0(int index);
-        [DispId(0x63)]
+        [DispId(99)]
         double GetDataAAIChn1(int index);
         [DispId(100)]
         double GetDataAAIChn2(int index);
-        [DispId(0x65)]
+        [DispId(101)]
         double GetDataAAIChn3(int index);
-        [DispId(0x66)]
+        [DispId(102)]
         double GetDataAdmittanceImaginary(int index);
-        [DispId(0x67)]
+        [DispId(103)]
         double GetDataAdmittanceMagnitude(int index);
-        [DispId(0x68)]
+        [DispId(104)]
         double GetDataAdmittancePhase(int index);
-        [DispId(0x69)]
+        [DispId(105)]
         double GetDataAdmittanceReal(int index);
-        [DispId(0x6a)]
+        [DispId(106)]
         double GetDataAppliedPotential(int index);
-        [DispId(0x6b)]
+        [DispId(107)]
         double GetDataCapacitanceImaginary(int index);
-        [DispId(0x6c)]
+        [DispId(108)]
         double GetDataCapacitanceMagnitude(int index);
-        [DispId(0x6d)]
+        [DispId(109)]
         double GetDataCapacitanceReal(int index);
         [DispId(110)]
         double GetDataCharge(int index);
-        [DispId(0x6f)]
+        [DispId(111)]
         string GetDataComment(int index);
-        [DispId(0x70)]
+        [DispId(112)]
         double GetDataCurrent(int index);
-        [DispId(0x71)]
+        [DispId(113)]
         double GetDataCurrentRange(int index);
-        [DispId(0x72)]
+        [DispId(114)]
         double GetDataDeltaCurrentFR(int index);
-        [DispId(0x73)]
+        [DispId(115)]
         double GetDataDeltaCurrentRF(int index);
-        [DispId(0x74)]
+        [DispId(116)]
         double GetDataEGain(int index);
-        [DispId(0x75)]
+        [DispId(117)]
         double GetDataElapsedTime(int index);
-        [DispId(0x76)]
+        [DispId(118)]
         double GetDataForwardCurrent(int index);
-        [DispId(0x77)]
+        [DispId(119)]
         double GetDataFrequency(int index);
         [DispId(120)]
         double GetDataIACImaginary(int index);
-        [DispId(0x79)]
+        [DispId(121)]
         double GetDataIACMagnitude(int index);
-        [DispId(0x7a)]
+        [DispId(122)]
         double GetDataIACPhase(int index);
-        [DispId(0x7b)]
+        [DispId(123)]
         double GetDataIACReal(int index);
-        [DispId(0x7c)]
+        [DispId(124)]
         double GetDataIGain(int index);
-        [DispId(0x7d)]
+        [DispId(125)]
         double GetDataImpedanceImaginary(int index);
-        [DispId(0x7e)]
+        [DispId(126)]
         double GetDataImpedanceMagnitude(int index);
-        [DispId(0x7f)]
+        [DispId(127)]
         double GetDataImpedancePhase(int index);
-        [DispId(0x80)]
+        [DispId(128)]
         double GetDataImpedanceReal(int index);
-        [DispId(0x81)]
+        [DispId(129)]
         double GetDataInductance(int index);
         [DispId(130)]
         double GetDataOneOverCapacitance(int index);
-        [DispId(0x83)]
+        [DispId(131)]
         double GetDataOneOverCapacitanceSquared(int index);
-        [DispId(0x84)]
+        [DispId(132)]
         double GetDataOneOverSqrtOfFrequency(int index);
-        [DispId(0x85)]
+        [DispId(133)]
         double GetDataPoint(int index);
-        [DispId(0x86)]
+        [DispId(134)]
         double GetDataPotential(int index);
-        [DispId(0x87)]
+        [DispId(135)]
         double GetDataReverseCurrent(int index);
-        [DispId(0x88)]
+        [DispId(136)]
         double GetDataSegment(int index);
-        [DispId(0x89)]
+        [DispId(137)]
         double GetDataSqrtOfFrequency(int index);
-        [DispId(0x8a)]
+        [DispId(138)]
         double GetDataSyncADCInput(int index);
-        [DispId(0x8b)]
+        [DispId(139)]
         double GetDataVACImaginary(int index);
         [DispId(140)]
         double GetDataVACMagnitude(int index);
-        [DispId(0x8d)]
+        [DispId(141)]
         double GetDataVACPhase(int index);
-        [DispId(0x8e)]
+        [DispId(142)]
         double GetDataVACReal(int index);
-        [DispId(0x8f)]
+        [DispId(143)]
         double[] GetDataE2Potential(int iStart, int iNumPoints);
-        [DispId(0x90)]
+        [DispId(144)]
         double[] GetDataE2ImpedanceMagnitude(int iStart, int iNumPoints);
-        [DispId(0x91)]
+        [DispId(145)]
         double[] GetDataE2ImpedanceReal(int iStart, int iNumPoints);
-        [DispId(0x92)]
+        [DispId(146)]
         double[] GetDataE2ImpedanceImaginary(int iStart, int iNumPoints);
-        [DispId(0x93)]
+        [DispId(147)]
         double[] GetDataE2ImpedancePhase(int iStart, int iNumPoints);
-        [DispId(0x94)]
+        [DispId(148)]
         double[] GetDataE2AdmittanceMagnitude(int iStart, int iNumPoints);
-        [DispId(0x95)]
+        [DispId(149)]
         double[] GetDataE2AdmittanceReal(int iStart, int iNumPoints);
         [DispId(150)]
         double[] GetDataE2AdmittanceImaginary(int iStart, int iNumPoints);
-        [DispId(0x97)]
+        [DispId(151)]
         double[] GetDataE2AdmittancePhase(int iStart, int iNumPoints);
-        [DispId(0x98)]
+        [DispId(152)]
         double[] GetDataE2CapacitanceMagnitude(int iStart, int iNumPoints);
-        [DispId(0x99)]
+        [DispId(153)]
         double[] GetDataE2CapacitanceReal(int iStart, int iNumPoints);
-        [DispId(0x9a)]
+        [DispId(154)]
         double[] GetDataE2CapacitanceImaginary(int iStart, int iNumPoints);
-        [DispId(0x9b)]
+        [DispId(155)]
         double[] GetDataE2VACMagnitude(int iStart, int iNumPoints);
-        [DispId(0x9c)]
+        [DispId(156)]
         double[] GetDataE2VACReal(int iStart, int iNumPoints);
-        [DispId(0x9d)]
+        [DispId(157)]
         double[] GetDataE2VACImaginary(int iStart, int iNumPoints);
-        [DispId(0x9e)]
+        [DispId(158)]
         double[] GetDataE2VACPhase(int iStart, int iNumPoints);
-        [DispId(0x9f)]
+        [DispId(159)]
         double[] GetDataE2Gain(int iStart, int iNumPoints);
         [DispId(160)]
         double[] GetDataE2OneOverCapacitance(int iStart, int iNumPoints);
-        [DispId(0xa1)]
+        [DispId(161)]
         double[] GetDataE2OneOverCapacitanceSquared(int iStart, int iNumPoints);
-        [DispId(0xa2)]
+        [DispId(162)]
         double[] GetDataE2Inductance(int iStart, int iNumPoints);
     }
 }
