@@ -347,7 +347,7 @@ namespace VersaSTATControl
 						if (dCur > 0.000000002)
 						{
 							m_Instrument.Immediate.SetIRange_20nA();
-							retVal =- 10;
+							retVal = -10;
 						}
 
 						else if (dCur > 0.0000000002)
@@ -380,7 +380,7 @@ namespace VersaSTATControl
 						else if (dCur > 0.00000000002)
 						{
 							m_Instrument.Immediate.SetIRange_200pA();
-							retVal =-12;
+							retVal = -12;
 						}
 
 						else if (dCur > 0.000000000002)
