@@ -957,12 +957,12 @@ namespace VersaSTATControl
         /// The calibration real value.
         public Double Real
         { /// Calibration real value computed from the using calibration magnitude and phase.
-            get { return (Double)(this.Magnitude * Math.Cos(this.Phase / 57.295779)); }
+            get { return this.Magnitude * Math.Cos(this.Phase / 57.295779); }
         }
         /// The calibration imaginary value.
         public Double Imaginary
         { /// Calibration imaginary value computed from the using calibration magnitude and phase.
-            get { return (Double)(this.Magnitude * Math.Sin(this.Phase / 57.295779)); }
+            get { return this.Magnitude * Math.Sin(this.Phase / 57.295779); }
         }
     }
 }
