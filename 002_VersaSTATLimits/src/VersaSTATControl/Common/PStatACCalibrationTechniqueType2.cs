@@ -248,8 +248,8 @@ namespace VersaSTATControl
 						dMagnitude = m_dMagnitude * pZmag100m.Evaluate(m_dFrequency);
 					}
 					// gain magnitude
-					UInt32 uiEGain = (UInt32)((m_uiStatus & 0x0030) >> 4);
-					UInt32 uiIGain = (UInt32)((m_uiStatus & 0x00C0) >> 6);
+					UInt32 uiEGain = (m_uiStatus & 0x0030) >> 4;
+					UInt32 uiIGain = (m_uiStatus & 0x00C0) >> 6;
 
 					if (uiEGain == 1 && m_dFrequency > 10000) // 10000 is where the curve fit starts
 					{
@@ -346,8 +346,8 @@ namespace VersaSTATControl
 					}
 
 					// gain phase
-					UInt32 uiEGain = (UInt32)((m_uiStatus & 0x0030) >> 4);
-					UInt32 uiIGain = (UInt32)((m_uiStatus & 0x00C0) >> 6);
+					UInt32 uiEGain = (m_uiStatus & 0x0030) >> 4;
+					UInt32 uiIGain = (m_uiStatus & 0x00C0) >> 6;
 
 					if (uiEGain == 1 && m_dFrequency > 10000) // 10000 is where the curve fit starts
 					{
