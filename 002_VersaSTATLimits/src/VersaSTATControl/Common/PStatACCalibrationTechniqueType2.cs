@@ -473,8 +473,7 @@ namespace VersaSTATControl
 		{
 			get
 			{
-				double dReal = Magnitude * Math.Cos(Phase / 57.295779);
-				return dReal;
+				return Magnitude * Math.Cos(Phase / 57.295779);
 			}
 		}
 
@@ -482,8 +481,7 @@ namespace VersaSTATControl
 		{
 			get
 			{
-				double dImag = Magnitude * Math.Sin(Phase / 57.295779);
-				return dImag;
+				return Magnitude * Math.Sin(Phase / 57.295779);
 			}
 		}
 	
