@@ -4767,23 +4767,23 @@ namespace VersaSTATControl
 						UInt32 iStatus = this.m_RawStatus[iAdjustedIndex];
 						UInt32 iStatus2 = Convert.ToUInt32( this.m_RawStatus2[iAdjustedIndex] );
 
-						if( ( iStatus & 0x200 ) != 0 || ( iStatus2 & 0x200 ) != 0 )
+						if( ( iStatus & ciFrontEndOverload ) != 0 || ( iStatus2 & ciFrontEndOverload ) != 0 )
 						{
 							strComment = "Overload";
 						}
-						else if( ( iStatus & 0x100 ) != 0 || ( iStatus2 & 0x100 ) != 0 )
+						else if( ( iStatus & ciADCOutOfRange ) != 0 || ( iStatus2 & ciADCOutOfRange ) != 0 )
 						{
 							strComment = "Code 01 (see help)";
 						}
-						else if( ( iStatus & 0x400 ) != 0 )
+						else if( ( iStatus & ciHardwareChange ) != 0 )
 						{
 							strComment = "Code 02 (see help)";
 						}
-						else if( ( iStatus & 0x10000 ) != 0 )
+						else if( ( iStatus & ciSegmentBufferOverlapped ) != 0 )
 						{
 							strComment = "Code 03 (see help)";
 						}
-						else if( ( iStatus & 0x80000 ) != 0 )
+						else if( ( iStatus & ciNaN ) != 0 )
 						{
 							strComment = "Code 04 (see help)";
 						}
