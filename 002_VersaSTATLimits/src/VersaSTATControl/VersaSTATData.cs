@@ -2433,7 +2433,7 @@ namespace VersaSTATControl
 								Math.Pow(Convert.ToDouble(m_RawZImag[iAdjustedIndex]),2.0)
 							);
 
-							if( m_bEnableCalibration && ((Convert.ToUInt32( m_RawStatus[iAdjustedIndex] ) & ciPStatGStatMode) != 0) )
+							if( m_bEnableCalibration && ((m_RawStatus[iAdjustedIndex] & ciPStatGStatMode) != 0) )
 							{
 								if( m_eCalType == VersaStatCommonDefinitions.ACCalType.TechniqueType2 && FileGStatACCalibrationE1 != null)
 								{
@@ -4534,19 +4534,19 @@ namespace VersaSTATControl
 
 								if(strLine[y] == 'X' || strLine[y] == '*')
 								{
-									alString.Add(Convert.ToInt32(0));
+									alString.Add(0);
 								}
 								else if(strLine[y] == '/')
 								{
-									alString.Add(Convert.ToInt32(1));
+									alString.Add(1);
 								}
 								else if(strLine[y] == '+')
 								{
-									alString.Add(Convert.ToInt32(2));
+									alString.Add(2);
 								}
 								else
 								{
-									alString.Add(Convert.ToInt32(3));
+									alString.Add(3);
 								}
 
 								if(y != 0 && (strLine[y-1] != 'N'))
