@@ -208,8 +208,7 @@ namespace VersaSTATControl
 				if ((strOffsets == null) || (strOffsets == ""))
 					return;
 
-				string strTmp = strOffsets;
-				string[] strArray = strTmp.Split(new char[] { ',' });
+				string[] strArray = strOffsets.Split(new char[] { ',' });
 
 				if (m_Device.PMC200)
 				{
@@ -551,7 +550,7 @@ namespace VersaSTATControl
 
 		public string[] GetSegmentTypes( bool bAC, bool bDC)
 		{
-			string[] strSegmentTypes = new string[0];
+			string[] strSegmentTypes;
 
 			lock(thisDataLock)
 			{
@@ -4641,8 +4640,7 @@ namespace VersaSTATControl
 		{
 			double dMultiplier = 0.0;
 
-			int iTemp2 = iGain;
-			switch(iTemp2)
+			switch(iGain)
 			{
 				case 0:	// 1
 					dMultiplier = 1;
@@ -4728,9 +4726,7 @@ namespace VersaSTATControl
 			int iCurrentCount = 0;
 			int iActualCount = 0;
 			string[] strComments = new string[iCount];
-			int iAdjustedIndex = 0;
-
-			iAdjustedIndex = GetAdjustedIndex(iStartIdx);
+			int iAdjustedIndex = GetAdjustedIndex(iStartIdx);
 
 			try
 			{
