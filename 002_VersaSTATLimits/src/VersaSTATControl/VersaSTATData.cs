@@ -3476,7 +3476,6 @@ namespace VersaSTATControl
 						{
 							Complex One = new Complex(1.0,1.0);
 							Complex Temp;
-							double PI  = 3.141592653589793;
 
 							if( m_bEnableCalibration )
 							{
@@ -3492,7 +3491,7 @@ namespace VersaSTATControl
 									Convert.ToDouble(m_RawZImag[iAdjustedIndex])
 								);
 							}
-							double dTemp = Math.Abs(1/(Convert.ToDouble(m_RawFreq[iAdjustedIndex])*PI*2*Temp.Imaginary));
+							double dTemp = Math.Abs(1/(Convert.ToDouble(m_RawFreq[iAdjustedIndex])*Math.PI*2*Temp.Imaginary));
 
 							dValues[x] = dTemp;
 							x++;
@@ -3502,7 +3501,6 @@ namespace VersaSTATControl
 							Complex One = new Complex(1.0,0);
 							Complex Temp;
 							Complex Temp2;
-							double PI  = 3.141592653589793;
 
 							if( m_bEnableCalibration )
 							{
@@ -3519,7 +3517,7 @@ namespace VersaSTATControl
 								);
 							}
 
-							Temp = One/(new Complex(0,Convert.ToDouble(m_RawFreq[iAdjustedIndex])*PI*2)*Temp2);
+							Temp = One/(new Complex(0,Convert.ToDouble(m_RawFreq[iAdjustedIndex])*Math.PI*2)*Temp2);
 							dValues[x] = Temp.Real;
 							x++;
 						}
@@ -3528,7 +3526,6 @@ namespace VersaSTATControl
 							Complex One = new Complex(1.0,0);
 							Complex Temp;
 							Complex Temp2;
-							double PI  = 3.141592653589793;
 
 							if( m_bEnableCalibration )
 							{
@@ -3545,7 +3542,7 @@ namespace VersaSTATControl
 								);
 							}
 
-							Temp = One/(new Complex(0,Convert.ToDouble(m_RawFreq[iAdjustedIndex])*PI*2)*Temp2);
+							Temp = One/(new Complex(0,Convert.ToDouble(m_RawFreq[iAdjustedIndex])*Math.PI*2)*Temp2);
 							dValues[x] = Temp.Imaginary;
 							x++;
 						}
@@ -3553,7 +3550,6 @@ namespace VersaSTATControl
 						{
 							Complex One = new Complex(1.0,1.0);
 							Complex Temp;
-							double PI  = 3.141592653589793;
 
 							if( m_bEnableCalibration )
 							{
@@ -3570,7 +3566,7 @@ namespace VersaSTATControl
 								);
 							}
 
-							double dTemp = -(Convert.ToDouble(m_RawFreq[iAdjustedIndex])*PI*2)*Temp.Imaginary;
+							double dTemp = -(Convert.ToDouble(m_RawFreq[iAdjustedIndex])*Math.PI*2)*Temp.Imaginary;
 
 							dValues[x] = dTemp;
 							x++;
@@ -3579,7 +3575,6 @@ namespace VersaSTATControl
 						{
 							Complex One = new Complex(1.0,1.0);
 							Complex Temp;
-							double PI  = 3.141592653589793;
 
 							if( m_bEnableCalibration )
 							{
@@ -3596,7 +3591,7 @@ namespace VersaSTATControl
 								);
 							}
 
-							double dTemp = Convert.ToDouble(m_RawFreq[iAdjustedIndex])*PI*2*Temp.Imaginary;
+							double dTemp = Convert.ToDouble(m_RawFreq[iAdjustedIndex])*Math.PI*2*Temp.Imaginary;
 							dTemp *= dTemp;
 
 							dValues[x] = dTemp; 
@@ -3606,7 +3601,6 @@ namespace VersaSTATControl
 						{
 							Complex One = new Complex(1.0,1.0);
 							Complex Temp;
-							double PI  = 3.141592653589793;
 
 							if( m_bEnableCalibration )
 							{
@@ -3623,7 +3617,7 @@ namespace VersaSTATControl
 								);
 							}
 
-							double dTemp = Temp.Imaginary/(Convert.ToDouble(m_RawFreq[iAdjustedIndex])*PI*2);
+							double dTemp = Temp.Imaginary/(Convert.ToDouble(m_RawFreq[iAdjustedIndex])*Math.PI*2);
 
 							dValues[x] = dTemp;
 							x++;
@@ -4279,7 +4273,6 @@ namespace VersaSTATControl
 						{
 							Complex One = new Complex(1.0,1.0);
 							Complex Temp;
-							double PI  = 3.141592653589793;
 
 							if( m_bEnableCalibration )
 							{
@@ -4295,7 +4288,7 @@ namespace VersaSTATControl
 									Convert.ToDouble(m_RawZ2Imag[iAdjustedIndex])
 								);
 							}
-							double dTemp = Math.Abs(1/(Convert.ToDouble(m_RawFreq[iAdjustedIndex])*PI*2*Temp.Imaginary));
+							double dTemp = Math.Abs(1/(Convert.ToDouble(m_RawFreq[iAdjustedIndex])*Math.PI*2*Temp.Imaginary));
 
 							dValues[x] = dTemp;
 							x++;
@@ -4305,7 +4298,6 @@ namespace VersaSTATControl
 							Complex One = new Complex(1.0,0);
 							Complex Temp;
 							Complex Temp2;
-							double PI  = 3.141592653589793;
 
 							if( m_bEnableCalibration )
 							{
@@ -4322,7 +4314,7 @@ namespace VersaSTATControl
 								);
 							}
 
-							Temp = One/(new Complex(0,Convert.ToDouble(m_RawFreq[iAdjustedIndex])*PI*2)*Temp2);
+							Temp = One/(new Complex(0,Convert.ToDouble(m_RawFreq[iAdjustedIndex])*Math.PI*2)*Temp2);
 							dValues[x] = Temp.Real;
 							x++;
 						}
@@ -4331,7 +4323,6 @@ namespace VersaSTATControl
 							Complex One = new Complex(1.0,0);
 							Complex Temp;
 							Complex Temp2;
-							double PI  = 3.141592653589793;
 
 							if( m_bEnableCalibration )
 							{
@@ -4348,7 +4339,7 @@ namespace VersaSTATControl
 								);
 							}
 
-							Temp = One/(new Complex(0,Convert.ToDouble(m_RawFreq[iAdjustedIndex])*PI*2)*Temp2);
+							Temp = One/(new Complex(0,Convert.ToDouble(m_RawFreq[iAdjustedIndex])*Math.PI*2)*Temp2);
 							dValues[x] = Temp.Imaginary;
 							x++;
 						}
@@ -4356,7 +4347,6 @@ namespace VersaSTATControl
 						{
 							Complex One = new Complex(1.0,1.0);
 							Complex Temp;
-							double PI  = 3.141592653589793;
 
 							if( m_bEnableCalibration )
 							{
@@ -4373,7 +4363,7 @@ namespace VersaSTATControl
 								);
 							}
 
-							double dTemp = -(Convert.ToDouble(m_RawFreq[iAdjustedIndex])*PI*2)*Temp.Imaginary;
+							double dTemp = -(Convert.ToDouble(m_RawFreq[iAdjustedIndex])*Math.PI*2)*Temp.Imaginary;
 
 							dValues[x] = dTemp;
 							x++;
@@ -4382,7 +4372,6 @@ namespace VersaSTATControl
 						{
 							Complex One = new Complex(1.0,1.0);
 							Complex Temp;
-							double PI  = 3.141592653589793;
 
 							if( m_bEnableCalibration )
 							{
@@ -4399,7 +4388,7 @@ namespace VersaSTATControl
 								);
 							}
 
-							double dTemp = Convert.ToDouble(m_RawFreq[iAdjustedIndex])*PI*2*Temp.Imaginary;
+							double dTemp = Convert.ToDouble(m_RawFreq[iAdjustedIndex])*Math.PI*2*Temp.Imaginary;
 							dTemp *= dTemp;
 
 							dValues[x] = dTemp; 
@@ -4409,7 +4398,6 @@ namespace VersaSTATControl
 						{
 							Complex One = new Complex(1.0,1.0);
 							Complex Temp;
-							double PI  = 3.141592653589793;
 
 							if( m_bEnableCalibration )
 							{
@@ -4426,7 +4414,7 @@ namespace VersaSTATControl
 								);
 							}
 
-							double dTemp = Temp.Imaginary/(Convert.ToDouble(m_RawFreq[iAdjustedIndex])*PI*2);
+							double dTemp = Temp.Imaginary/(Convert.ToDouble(m_RawFreq[iAdjustedIndex])*Math.PI*2);
 
 							dValues[x] = dTemp;
 							x++;
