@@ -3474,7 +3474,6 @@ namespace VersaSTATControl
 						}
 						else if(strType == "|C| (F)")
 						{
-							Complex One = new Complex(1.0,1.0);
 							Complex Temp;
 
 							if( m_bEnableCalibration )
@@ -3548,7 +3547,6 @@ namespace VersaSTATControl
 						}
 						else if(strType == "1/C (F)")
 						{
-							Complex One = new Complex(1.0,1.0);
 							Complex Temp;
 
 							if( m_bEnableCalibration )
@@ -3573,7 +3571,6 @@ namespace VersaSTATControl
 						}
 						else if(strType == "1/C² (F)")
 						{
-							Complex One = new Complex(1.0,1.0);
 							Complex Temp;
 
 							if( m_bEnableCalibration )
@@ -3599,7 +3596,6 @@ namespace VersaSTATControl
 						}
 						else if(strType == "L (H)")
 						{
-							Complex One = new Complex(1.0,1.0);
 							Complex Temp;
 
 							if( m_bEnableCalibration )
@@ -4271,7 +4267,6 @@ namespace VersaSTATControl
 						}
 						else if(strType == "E2 |C| (F)")
 						{
-							Complex One = new Complex(1.0,1.0);
 							Complex Temp;
 
 							if( m_bEnableCalibration )
@@ -4345,7 +4340,6 @@ namespace VersaSTATControl
 						}
 						else if(strType == "E2 1/C (F)")
 						{
-							Complex One = new Complex(1.0,1.0);
 							Complex Temp;
 
 							if( m_bEnableCalibration )
@@ -4370,7 +4364,6 @@ namespace VersaSTATControl
 						}
 						else if(strType == "E2 1/C² (F)")
 						{
-							Complex One = new Complex(1.0,1.0);
 							Complex Temp;
 
 							if( m_bEnableCalibration )
@@ -4396,7 +4389,6 @@ namespace VersaSTATControl
 						}
 						else if(strType == "E2 L (H)")
 						{
-							Complex One = new Complex(1.0,1.0);
 							Complex Temp;
 
 							if( m_bEnableCalibration )
