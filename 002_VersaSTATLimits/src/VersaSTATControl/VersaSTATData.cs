@@ -1908,43 +1908,43 @@ namespace VersaSTATControl
 			{
 				for( int x = NumPointsReady - 1; x >= 0; x-- )
 				{
-					int iVirtualIndex = GetAdjustedIndex( x );
+					int iActualIndex = GetAdjustedIndex( x );
 
 					if(
-						((Convert.ToInt32( this.m_RawStatus[iVirtualIndex] ) & ciFrontEndOverload) != 0) ||
-						((Convert.ToInt32( this.m_RawStatus2[iVirtualIndex] ) & ciFrontEndOverload) != 0) 
+						((Convert.ToInt32( this.m_RawStatus[iActualIndex] ) & ciFrontEndOverload) != 0) ||
+						((Convert.ToInt32( this.m_RawStatus2[iActualIndex] ) & ciFrontEndOverload) != 0) 
 					)
 					{
-						this.m_RawSegment.RemoveAt(iVirtualIndex);
-						this.m_RawPoint.RemoveAt(iVirtualIndex);
-						this.m_RawEData.RemoveAt(iVirtualIndex);
-						this.m_RawIData.RemoveAt(iVirtualIndex);
-						this.m_RawAuxData.RemoveAt(iVirtualIndex);
-						this.m_RawETData.RemoveAt(iVirtualIndex);
-						this.m_RawIRange.RemoveAt(iVirtualIndex);
-						this.m_RawEControlData.RemoveAt(iVirtualIndex);
-						this.m_RawStatus.RemoveAt(iVirtualIndex);
-						this.m_RawCharge.RemoveAt(iVirtualIndex);
-						this.m_RawFreq.RemoveAt(iVirtualIndex);
-						this.m_RawEReal.RemoveAt(iVirtualIndex);
-						this.m_RawEImag.RemoveAt(iVirtualIndex);
-						this.m_RawIReal.RemoveAt(iVirtualIndex);
-						this.m_RawIImag.RemoveAt(iVirtualIndex);
-						this.m_RawZReal.RemoveAt(iVirtualIndex);
-						this.m_RawZImag.RemoveAt(iVirtualIndex);
-						this.m_RawStatus2.RemoveAt(iVirtualIndex);
-						this.m_RawE2Data.RemoveAt(iVirtualIndex);
-						this.m_RawE2Real.RemoveAt(iVirtualIndex);
-						this.m_RawE2Imag.RemoveAt(iVirtualIndex);
-						this.m_RawZ2Real.RemoveAt(iVirtualIndex);
-						this.m_RawZ2Imag.RemoveAt(iVirtualIndex);
-						this.m_RawActionId.RemoveAt(iVirtualIndex);
-						this.m_RawCycleNumber.RemoveAt(iVirtualIndex);
-						this.m_RawACAmplitude.RemoveAt(iVirtualIndex);
-						this.m_RawEAuxReal.RemoveAt(iVirtualIndex);
-						this.m_RawEAuxImag.RemoveAt(iVirtualIndex);
-						this.m_RawZAuxReal.RemoveAt(iVirtualIndex);
-						this.m_RawZAuxImag.RemoveAt(iVirtualIndex);
+						this.m_RawSegment.RemoveAt(iActualIndex);
+						this.m_RawPoint.RemoveAt(iActualIndex);
+						this.m_RawEData.RemoveAt(iActualIndex);
+						this.m_RawIData.RemoveAt(iActualIndex);
+						this.m_RawAuxData.RemoveAt(iActualIndex);
+						this.m_RawETData.RemoveAt(iActualIndex);
+						this.m_RawIRange.RemoveAt(iActualIndex);
+						this.m_RawEControlData.RemoveAt(iActualIndex);
+						this.m_RawStatus.RemoveAt(iActualIndex);
+						this.m_RawCharge.RemoveAt(iActualIndex);
+						this.m_RawFreq.RemoveAt(iActualIndex);
+						this.m_RawEReal.RemoveAt(iActualIndex);
+						this.m_RawEImag.RemoveAt(iActualIndex);
+						this.m_RawIReal.RemoveAt(iActualIndex);
+						this.m_RawIImag.RemoveAt(iActualIndex);
+						this.m_RawZReal.RemoveAt(iActualIndex);
+						this.m_RawZImag.RemoveAt(iActualIndex);
+						this.m_RawStatus2.RemoveAt(iActualIndex);
+						this.m_RawE2Data.RemoveAt(iActualIndex);
+						this.m_RawE2Real.RemoveAt(iActualIndex);
+						this.m_RawE2Imag.RemoveAt(iActualIndex);
+						this.m_RawZ2Real.RemoveAt(iActualIndex);
+						this.m_RawZ2Imag.RemoveAt(iActualIndex);
+						this.m_RawActionId.RemoveAt(iActualIndex);
+						this.m_RawCycleNumber.RemoveAt(iActualIndex);
+						this.m_RawACAmplitude.RemoveAt(iActualIndex);
+						this.m_RawEAuxReal.RemoveAt(iActualIndex);
+						this.m_RawEAuxImag.RemoveAt(iActualIndex);
+						this.m_RawZAuxReal.RemoveAt(iActualIndex);
+						this.m_RawZAuxImag.RemoveAt(iActualIndex);
 					}
 				}
 				CalculateTotalPoints2();
