@@ -4780,60 +4780,60 @@ namespace VersaSTATControl
 		}
 
 		#region calibrated z data
-		public double GetZRealWithCalibrationCorrection(int iVirtualStartIdx)
+		public double GetZRealWithCalibrationCorrection(int iAdjustedIndex)
 		{
-			double returnMe = Convert.ToDouble( this.m_RawZReal[iVirtualStartIdx] );
+			double returnMe = Convert.ToDouble( this.m_RawZReal[iAdjustedIndex] );
 
-			if( (m_RawStatus[iVirtualStartIdx] & ciPStatGStatMode) != 0 )
+			if( (m_RawStatus[iAdjustedIndex] & ciPStatGStatMode) != 0 )
 			{
 				if( m_eCalType == VersaStatCommonDefinitions.ACCalType.TechniqueType2 && FileGStatACCalibrationE1 != null )
 				{
 					double dMagTemp = Math.Sqrt(
-						Math.Pow(Convert.ToDouble(m_RawZReal[iVirtualStartIdx]),2.0)  +
-						Math.Pow(Convert.ToDouble(m_RawZImag[iVirtualStartIdx]),2.0)
+						Math.Pow(Convert.ToDouble(m_RawZReal[iAdjustedIndex]),2.0)  +
+						Math.Pow(Convert.ToDouble(m_RawZImag[iAdjustedIndex]),2.0)
 						);
 
-					double dPhaseTemp = (Math.Atan2( Convert.ToDouble(m_RawZImag[iVirtualStartIdx])
-						, Convert.ToDouble(m_RawZReal[iVirtualStartIdx])))*360/Math.PI/2;
+					double dPhaseTemp = (Math.Atan2( Convert.ToDouble(m_RawZImag[iAdjustedIndex])
+						, Convert.ToDouble(m_RawZReal[iAdjustedIndex])))*360/Math.PI/2;
 
 					FileGStatACCalibrationE1.SetParameters( 
 						dMagTemp, dPhaseTemp, 
-						Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-						Convert.ToInt32( m_RawIRange[iVirtualStartIdx] ),
-						m_RawStatus[iVirtualStartIdx],
-						Convert.ToDouble( m_RawACAmplitude[iVirtualStartIdx] ) );
+						Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+						Convert.ToInt32( m_RawIRange[iAdjustedIndex] ),
+						m_RawStatus[iAdjustedIndex],
+						Convert.ToDouble( m_RawACAmplitude[iAdjustedIndex] ) );
 
 					returnMe = FileGStatACCalibrationE1.Real;
 				}
 			}
-			else if( (m_RawStatus[iVirtualStartIdx] & ciPStatGStatMode) == 0 )
+			else if( (m_RawStatus[iAdjustedIndex] & ciPStatGStatMode) == 0 )
 			{
 				if( m_eCalType == VersaStatCommonDefinitions.ACCalType.TechniqueType2)
 				{
 					if( FilePStatACCalibrationE1 != null)
 					{
 						double dMagTemp = Math.Sqrt(
-							Math.Pow(Convert.ToDouble(m_RawZReal[iVirtualStartIdx]),2.0)  +
-							Math.Pow(Convert.ToDouble(m_RawZImag[iVirtualStartIdx]),2.0)
+							Math.Pow(Convert.ToDouble(m_RawZReal[iAdjustedIndex]),2.0)  +
+							Math.Pow(Convert.ToDouble(m_RawZImag[iAdjustedIndex]),2.0)
 							);
 
-						double dPhaseTemp = (Math.Atan2( Convert.ToDouble(m_RawZImag[iVirtualStartIdx])
-							, Convert.ToDouble(m_RawZReal[iVirtualStartIdx])))*360/Math.PI/2;
+						double dPhaseTemp = (Math.Atan2( Convert.ToDouble(m_RawZImag[iAdjustedIndex])
+							, Convert.ToDouble(m_RawZReal[iAdjustedIndex])))*360/Math.PI/2;
 
 						if( IsLCIPresent == false )
 						{
 							FilePStatACCalibrationE1.SetParameters( 
 								dMagTemp, dPhaseTemp, 
-								Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-								Convert.ToInt32( m_RawIRange[iVirtualStartIdx] ),
-								m_RawStatus[iVirtualStartIdx],
-								Convert.ToDouble( m_RawACAmplitude[iVirtualStartIdx] ) );
+								Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+								Convert.ToInt32( m_RawIRange[iAdjustedIndex] ),
+								m_RawStatus[iAdjustedIndex],
+								Convert.ToDouble( m_RawACAmplitude[iAdjustedIndex] ) );
 
 							returnMe = FilePStatACCalibrationE1.Real;
 						}
 						else
 						{
-							int iRange = Convert.ToInt32( m_RawIRange[iVirtualStartIdx] );
+							int iRange = Convert.ToInt32( m_RawIRange[iAdjustedIndex] );
 							if( iRange > ciCurrentRange_2mA )
 								iRange = ciCurrentRange_2mA;
 							//
@@ -4841,10 +4841,10 @@ namespace VersaSTATControl
 							//
 							FilePStatACCalibrationE1.SetParameters( 
 								dMagTemp, dPhaseTemp, 
-								Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
+								Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
 								iRange,
-								m_RawStatus[iVirtualStartIdx],
-								Convert.ToDouble( m_RawACAmplitude[iVirtualStartIdx] ) );
+								m_RawStatus[iAdjustedIndex],
+								Convert.ToDouble( m_RawACAmplitude[iAdjustedIndex] ) );
 											
 							if( this.m_bEnableCalibrationLCI )
 							{
@@ -4854,9 +4854,9 @@ namespace VersaSTATControl
 								//
 								clci = new CalibrateLCI(
 									FilePStatACCalibrationE1.Magnitude, FilePStatACCalibrationE1.Phase,
-									Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-									Convert.ToInt32( m_RawIRange[iVirtualStartIdx] ),
-									m_RawStatus[iVirtualStartIdx]);
+									Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+									Convert.ToInt32( m_RawIRange[iAdjustedIndex] ),
+									m_RawStatus[iAdjustedIndex]);
 								returnMe = clci.Real;
 							}
 							else
@@ -4867,42 +4867,42 @@ namespace VersaSTATControl
 				else if( m_eCalType == VersaStatCommonDefinitions.ACCalType.PMC1000Base)
 				{
 					double dMagTemp = Math.Sqrt(
-						Math.Pow(Convert.ToDouble(m_RawZReal[iVirtualStartIdx]),2.0)  +
-						Math.Pow(Convert.ToDouble(m_RawZImag[iVirtualStartIdx]),2.0)
+						Math.Pow(Convert.ToDouble(m_RawZReal[iAdjustedIndex]),2.0)  +
+						Math.Pow(Convert.ToDouble(m_RawZImag[iAdjustedIndex]),2.0)
 						);
 
-					double dPhaseTemp = (Math.Atan2( Convert.ToDouble(m_RawZImag[iVirtualStartIdx])
-						, Convert.ToDouble(m_RawZReal[iVirtualStartIdx])))*360/Math.PI/2;
+					double dPhaseTemp = (Math.Atan2( Convert.ToDouble(m_RawZImag[iAdjustedIndex])
+						, Convert.ToDouble(m_RawZReal[iAdjustedIndex])))*360/Math.PI/2;
 
 					if( IsLCIPresent == false )
 					{
 						CalibratePMC1000 cpmc1000 = new CalibratePMC1000(
 							dMagTemp, dPhaseTemp, 
-							Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-							Convert.ToInt32( m_RawIRange[iVirtualStartIdx] ),
-							m_RawStatus[iVirtualStartIdx]);
+							Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+							Convert.ToInt32( m_RawIRange[iAdjustedIndex] ),
+							m_RawStatus[iAdjustedIndex]);
 						returnMe = cpmc1000.Real;
 					}
 					else
 					{
-						int iRange = Convert.ToInt32( m_RawIRange[iVirtualStartIdx] );
+						int iRange = Convert.ToInt32( m_RawIRange[iAdjustedIndex] );
 						if( iRange > ciCurrentRange_2mA )
 							iRange = ciCurrentRange_2mA;
 									
 						CalibratePMC1000 cpmc1000 = new CalibratePMC1000(
 							dMagTemp, dPhaseTemp, 
-							Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
+							Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
 							iRange,
-							m_RawStatus[iVirtualStartIdx]);
+							m_RawStatus[iAdjustedIndex]);
 											
 						if( this.m_bEnableCalibrationLCI )
 						{
 							CalibrateLCI clci;
 							clci = new CalibrateLCI(
 								cpmc1000.Magnitude, cpmc1000.Phase,
-								Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-								Convert.ToInt32( m_RawIRange[iVirtualStartIdx] ),
-								m_RawStatus[iVirtualStartIdx]);
+								Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+								Convert.ToInt32( m_RawIRange[iAdjustedIndex] ),
+								m_RawStatus[iAdjustedIndex]);
 							returnMe = clci.Real;
 						}
 						else
@@ -4912,41 +4912,41 @@ namespace VersaSTATControl
 				else if( m_eCalType == VersaStatCommonDefinitions.ACCalType.PARSTAT4000Base)
 				{
 					double dMagTemp = Math.Sqrt(
-						Math.Pow(Convert.ToDouble(m_RawZReal[iVirtualStartIdx]),2.0)  +
-						Math.Pow(Convert.ToDouble(m_RawZImag[iVirtualStartIdx]),2.0)
+						Math.Pow(Convert.ToDouble(m_RawZReal[iAdjustedIndex]),2.0)  +
+						Math.Pow(Convert.ToDouble(m_RawZImag[iAdjustedIndex]),2.0)
 						);
 
-					double dPhaseTemp = (Math.Atan2( Convert.ToDouble(m_RawZImag[iVirtualStartIdx])
-						, Convert.ToDouble(m_RawZReal[iVirtualStartIdx])))*360/Math.PI/2;
+					double dPhaseTemp = (Math.Atan2( Convert.ToDouble(m_RawZImag[iAdjustedIndex])
+						, Convert.ToDouble(m_RawZReal[iAdjustedIndex])))*360/Math.PI/2;
 					if( IsLCIPresent == false )
 					{
 						Calibrate4000HF c4HF = new Calibrate4000HF(
 							dMagTemp, dPhaseTemp, 
-							Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-							Convert.ToInt32( m_RawIRange[iVirtualStartIdx] ),
-							m_RawStatus[iVirtualStartIdx]);
+							Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+							Convert.ToInt32( m_RawIRange[iAdjustedIndex] ),
+							m_RawStatus[iAdjustedIndex]);
 						returnMe = c4HF.Real;
 					}
 					else
 					{
-						int iRange = Convert.ToInt32( m_RawIRange[iVirtualStartIdx] );
+						int iRange = Convert.ToInt32( m_RawIRange[iAdjustedIndex] );
 						if( iRange > ciCurrentRange_2mA )
 							iRange = ciCurrentRange_2mA;
 									
 						Calibrate4000HF c4HF = new Calibrate4000HF(
 							dMagTemp, dPhaseTemp, 
-							Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
+							Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
 							iRange,
-							m_RawStatus[iVirtualStartIdx]);
+							m_RawStatus[iAdjustedIndex]);
 											
 						if( this.m_bEnableCalibrationLCI )
 						{
 							CalibrateLCI clci;
 							clci = new CalibrateLCI(
 								c4HF.Magnitude, c4HF.Phase,
-								Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-								Convert.ToInt32( m_RawIRange[iVirtualStartIdx] ),
-								m_RawStatus[iVirtualStartIdx]);
+								Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+								Convert.ToInt32( m_RawIRange[iAdjustedIndex] ),
+								m_RawStatus[iAdjustedIndex]);
 							returnMe = clci.Real;
 						}
 						else
@@ -4956,12 +4956,12 @@ namespace VersaSTATControl
 				else
 				{
 					double dMagTemp = Math.Sqrt(
-						Math.Pow(Convert.ToDouble(m_RawZReal[iVirtualStartIdx]),2.0)  +
-						Math.Pow(Convert.ToDouble(m_RawZImag[iVirtualStartIdx]),2.0)
+						Math.Pow(Convert.ToDouble(m_RawZReal[iAdjustedIndex]),2.0)  +
+						Math.Pow(Convert.ToDouble(m_RawZImag[iAdjustedIndex]),2.0)
 						);
 
-					double dPhaseTemp = (Math.Atan2( Convert.ToDouble(m_RawZImag[iVirtualStartIdx])
-						, Convert.ToDouble(m_RawZReal[iVirtualStartIdx])))*360/Math.PI/2;
+					double dPhaseTemp = (Math.Atan2( Convert.ToDouble(m_RawZImag[iAdjustedIndex])
+						, Convert.ToDouble(m_RawZReal[iAdjustedIndex])))*360/Math.PI/2;
 
 					if( IsLCIPresent == true )
 					{
@@ -4969,23 +4969,23 @@ namespace VersaSTATControl
 						{
 							CalibrateV3V42ALCI v42Alci = new CalibrateV3V42ALCI(
 								dMagTemp, dPhaseTemp,
-								Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-								this.ConvertIRange(Convert.ToDouble( m_RawIRange[iVirtualStartIdx] )),
-								m_RawStatus[iVirtualStartIdx]);
+								Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+								this.ConvertIRange(Convert.ToDouble( m_RawIRange[iAdjustedIndex] )),
+								m_RawStatus[iAdjustedIndex]);
 							returnMe = v42Alci.Real;
 						}
 						else if( m_eCalType == VersaStatCommonDefinitions.ACCalType.V3V4Rev4Base)
 						{
 							CalibrateV3V4R3 v4 = new CalibrateV3V4R3(
 								dMagTemp, dPhaseTemp,
-								Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-								this.ConvertIRange(Convert.ToDouble( m_RawIRange[iVirtualStartIdx] )),
-								m_RawStatus[iVirtualStartIdx]);
+								Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+								this.ConvertIRange(Convert.ToDouble( m_RawIRange[iAdjustedIndex] )),
+								m_RawStatus[iAdjustedIndex]);
 							returnMe = v4.Real;
 						}
 						else if( m_eCalType == VersaStatCommonDefinitions.ACCalType.PreV3V4)
 						{
-							double dRange = ConvertIRange( Convert.ToInt32( m_RawIRange[iVirtualStartIdx] ) );
+							double dRange = ConvertIRange( Convert.ToInt32( m_RawIRange[iAdjustedIndex] ) );
 							//
 							// For any pre-v3 hardware (or undefined) - correct versa errors only (for 2mA or less current ranges).
 							//
@@ -4994,9 +4994,9 @@ namespace VersaSTATControl
 											
 							CalibrateV3V4 cv3 = new CalibrateV3V4(
 								dMagTemp, dPhaseTemp, 
-								Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
+								Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
 								dRange,
-								m_RawStatus[iVirtualStartIdx]);
+								m_RawStatus[iAdjustedIndex]);
 												
 							if( this.m_bEnableCalibrationLCI )
 							{
@@ -5006,9 +5006,9 @@ namespace VersaSTATControl
 								//
 								clci = new CalibrateLCI(
 									cv3.Magnitude, cv3.Phase,
-									Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-									Convert.ToInt32( m_RawIRange[iVirtualStartIdx] ),
-									m_RawStatus[iVirtualStartIdx]);
+									Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+									Convert.ToInt32( m_RawIRange[iAdjustedIndex] ),
+									m_RawStatus[iAdjustedIndex]);
 								returnMe = clci.Real;
 							}
 							else
@@ -5021,27 +5021,27 @@ namespace VersaSTATControl
 						{
 							CalibrateV3V42A v42 = new CalibrateV3V42A(
 								dMagTemp, dPhaseTemp,
-								Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-								this.ConvertIRange(Convert.ToDouble( m_RawIRange[iVirtualStartIdx] )),
-								m_RawStatus[iVirtualStartIdx]);
+								Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+								this.ConvertIRange(Convert.ToDouble( m_RawIRange[iAdjustedIndex] )),
+								m_RawStatus[iAdjustedIndex]);
 							returnMe = v42.Real;
 						}
 						else if( m_eCalType == VersaStatCommonDefinitions.ACCalType.V3V4Rev4Base)
 						{
 							CalibrateV3V4R3 v4 = new CalibrateV3V4R3(
 								dMagTemp, dPhaseTemp,
-								Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-								this.ConvertIRange(Convert.ToDouble( m_RawIRange[iVirtualStartIdx] )),
-								m_RawStatus[iVirtualStartIdx]);
+								Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+								this.ConvertIRange(Convert.ToDouble( m_RawIRange[iAdjustedIndex] )),
+								m_RawStatus[iAdjustedIndex]);
 							returnMe = v4.Real;
 						}
 						else if( m_eCalType == VersaStatCommonDefinitions.ACCalType.PreV3V4)
 						{
 							CalibrateV3V4 cv3 = new CalibrateV3V4(
 								dMagTemp, dPhaseTemp,
-								Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-								this.ConvertIRange(Convert.ToDouble( m_RawIRange[iVirtualStartIdx] )),
-								m_RawStatus[iVirtualStartIdx]);
+								Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+								this.ConvertIRange(Convert.ToDouble( m_RawIRange[iAdjustedIndex] )),
+								m_RawStatus[iAdjustedIndex]);
 							returnMe = cv3.Real;
 						}
 					}
@@ -5050,33 +5050,33 @@ namespace VersaSTATControl
 			return returnMe;
 		}
 
-		public double GetZ2RealWithCalibrationCorrection(int iVirtualStartIdx)
+		public double GetZ2RealWithCalibrationCorrection(int iAdjustedIndex)
 		{
-			double returnMe = Convert.ToDouble( this.m_RawZ2Real[iVirtualStartIdx] );
+			double returnMe = Convert.ToDouble( this.m_RawZ2Real[iAdjustedIndex] );
 
 			double dMagTemp = Math.Sqrt(
-				Math.Pow(Convert.ToDouble(m_RawZ2Real[iVirtualStartIdx]),2.0)  +
-				Math.Pow(Convert.ToDouble(m_RawZ2Imag[iVirtualStartIdx]),2.0)
+				Math.Pow(Convert.ToDouble(m_RawZ2Real[iAdjustedIndex]),2.0)  +
+				Math.Pow(Convert.ToDouble(m_RawZ2Imag[iAdjustedIndex]),2.0)
 				);
 
-			double dPhaseTemp = (Math.Atan2( Convert.ToDouble(m_RawZ2Imag[iVirtualStartIdx])
-				, Convert.ToDouble(m_RawZ2Real[iVirtualStartIdx])))*360/Math.PI/2;
+			double dPhaseTemp = (Math.Atan2( Convert.ToDouble(m_RawZ2Imag[iAdjustedIndex])
+				, Convert.ToDouble(m_RawZ2Real[iAdjustedIndex])))*360/Math.PI/2;
 
-			if( (m_RawStatus[iVirtualStartIdx] & ciPStatGStatMode) != 0 )
+			if( (m_RawStatus[iAdjustedIndex] & ciPStatGStatMode) != 0 )
 			{
 				if( m_eCalType == VersaStatCommonDefinitions.ACCalType.TechniqueType2 && FileGStatACCalibrationE2 != null)
 				{
 					FileGStatACCalibrationE2.SetParameters( 
 						dMagTemp, dPhaseTemp, 
-						Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-						Convert.ToInt32( m_RawIRange[iVirtualStartIdx] ),
-						m_RawStatus2[iVirtualStartIdx],
-						Convert.ToDouble( m_RawACAmplitude[iVirtualStartIdx] ) );
+						Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+						Convert.ToInt32( m_RawIRange[iAdjustedIndex] ),
+						m_RawStatus2[iAdjustedIndex],
+						Convert.ToDouble( m_RawACAmplitude[iAdjustedIndex] ) );
 
 					returnMe = FileGStatACCalibrationE2.Real;
 				}
 			}
-			else if( (m_RawStatus[iVirtualStartIdx] & ciPStatGStatMode) == 0 && m_eCalType == VersaStatCommonDefinitions.ACCalType.TechniqueType2)
+			else if( (m_RawStatus[iAdjustedIndex] & ciPStatGStatMode) == 0 && m_eCalType == VersaStatCommonDefinitions.ACCalType.TechniqueType2)
 			{
 				if( FilePStatACCalibrationE2 != null)
 				{
@@ -5084,16 +5084,16 @@ namespace VersaSTATControl
 					{
 						FilePStatACCalibrationE2.SetParameters( 
 							dMagTemp, dPhaseTemp, 
-							Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-							Convert.ToInt32( m_RawIRange[iVirtualStartIdx] ),
-							m_RawStatus2[iVirtualStartIdx],
-							Convert.ToDouble( m_RawACAmplitude[iVirtualStartIdx] ) );
+							Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+							Convert.ToInt32( m_RawIRange[iAdjustedIndex] ),
+							m_RawStatus2[iAdjustedIndex],
+							Convert.ToDouble( m_RawACAmplitude[iAdjustedIndex] ) );
 
 						returnMe = FilePStatACCalibrationE2.Real;
 					}
 					else
 					{
-						int iRange = Convert.ToInt32( m_RawIRange[iVirtualStartIdx] );
+						int iRange = Convert.ToInt32( m_RawIRange[iAdjustedIndex] );
 						if( iRange > ciCurrentRange_2mA )
 							iRange = ciCurrentRange_2mA;
 						//
@@ -5101,10 +5101,10 @@ namespace VersaSTATControl
 						//
 						FilePStatACCalibrationE2.SetParameters( 
 							dMagTemp, dPhaseTemp, 
-							Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
+							Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
 							iRange,
-							m_RawStatus2[iVirtualStartIdx],
-							Convert.ToDouble( m_RawACAmplitude[iVirtualStartIdx] ) );
+							m_RawStatus2[iAdjustedIndex],
+							Convert.ToDouble( m_RawACAmplitude[iAdjustedIndex] ) );
 											
 						if( this.m_bEnableCalibrationLCI )
 						{
@@ -5114,9 +5114,9 @@ namespace VersaSTATControl
 							//
 							clci = new CalibrateLCI(
 								FilePStatACCalibrationE2.Magnitude, FilePStatACCalibrationE2.Phase,
-								Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-								Convert.ToInt32( m_RawIRange[iVirtualStartIdx] ),
-								m_RawStatus2[iVirtualStartIdx]);
+								Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+								Convert.ToInt32( m_RawIRange[iAdjustedIndex] ),
+								m_RawStatus2[iAdjustedIndex]);
 							returnMe = clci.Real;
 						}
 						else
@@ -5128,52 +5128,52 @@ namespace VersaSTATControl
 			return returnMe;
 		}
 
-		public double GetZImagWithCalibrationCorrection(int iVirtualStartIdx)
+		public double GetZImagWithCalibrationCorrection(int iAdjustedIndex)
 		{
-			double returnMe = Convert.ToDouble( this.m_RawZImag[iVirtualStartIdx] );
+			double returnMe = Convert.ToDouble( this.m_RawZImag[iAdjustedIndex] );
 
-			if( (m_RawStatus[iVirtualStartIdx] & ciPStatGStatMode) != 0 )
+			if( (m_RawStatus[iAdjustedIndex] & ciPStatGStatMode) != 0 )
 			{
 				if( m_eCalType == VersaStatCommonDefinitions.ACCalType.TechniqueType2 && FileGStatACCalibrationE1 != null )
 				{
 					double dMagTemp = Math.Sqrt(
-						Math.Pow(Convert.ToDouble(m_RawZReal[iVirtualStartIdx]),2.0)  +
-						Math.Pow(Convert.ToDouble(m_RawZImag[iVirtualStartIdx]),2.0)
+						Math.Pow(Convert.ToDouble(m_RawZReal[iAdjustedIndex]),2.0)  +
+						Math.Pow(Convert.ToDouble(m_RawZImag[iAdjustedIndex]),2.0)
 						);
 
-					double dPhaseTemp = (Math.Atan2( Convert.ToDouble(m_RawZImag[iVirtualStartIdx])
-						, Convert.ToDouble(m_RawZReal[iVirtualStartIdx])))*360/Math.PI/2;
+					double dPhaseTemp = (Math.Atan2( Convert.ToDouble(m_RawZImag[iAdjustedIndex])
+						, Convert.ToDouble(m_RawZReal[iAdjustedIndex])))*360/Math.PI/2;
 
 					FileGStatACCalibrationE1.SetParameters( 
 						dMagTemp, dPhaseTemp, 
-						Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-						Convert.ToInt32( m_RawIRange[iVirtualStartIdx] ),
-						m_RawStatus[iVirtualStartIdx],
-						Convert.ToDouble( m_RawACAmplitude[iVirtualStartIdx] ) );
+						Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+						Convert.ToInt32( m_RawIRange[iAdjustedIndex] ),
+						m_RawStatus[iAdjustedIndex],
+						Convert.ToDouble( m_RawACAmplitude[iAdjustedIndex] ) );
 
 					returnMe = FileGStatACCalibrationE1.Imaginary;
 				}
 			}
-			else if( (m_RawStatus[iVirtualStartIdx] & ciPStatGStatMode) == 0 )
+			else if( (m_RawStatus[iAdjustedIndex] & ciPStatGStatMode) == 0 )
 			{
 				if( m_eCalType == VersaStatCommonDefinitions.ACCalType.TechniqueType2)
 				{
 					if( FilePStatACCalibrationE1 != null)
 					{
 						double dMagTemp = Math.Sqrt(
-							Math.Pow(Convert.ToDouble(m_RawZReal[iVirtualStartIdx]),2.0)  +
-							Math.Pow(Convert.ToDouble(m_RawZImag[iVirtualStartIdx]),2.0)
+							Math.Pow(Convert.ToDouble(m_RawZReal[iAdjustedIndex]),2.0)  +
+							Math.Pow(Convert.ToDouble(m_RawZImag[iAdjustedIndex]),2.0)
 							);
 
-						double dPhaseTemp = (Math.Atan2( Convert.ToDouble(m_RawZImag[iVirtualStartIdx])
-							, Convert.ToDouble(m_RawZReal[iVirtualStartIdx])))*360/Math.PI/2;
+						double dPhaseTemp = (Math.Atan2( Convert.ToDouble(m_RawZImag[iAdjustedIndex])
+							, Convert.ToDouble(m_RawZReal[iAdjustedIndex])))*360/Math.PI/2;
 
 						FilePStatACCalibrationE1.SetParameters( 
 							dMagTemp, dPhaseTemp, 
-							Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-							Convert.ToInt32( m_RawIRange[iVirtualStartIdx] ),
-							m_RawStatus[iVirtualStartIdx],
-							Convert.ToDouble( m_RawACAmplitude[iVirtualStartIdx] ) );
+							Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+							Convert.ToInt32( m_RawIRange[iAdjustedIndex] ),
+							m_RawStatus[iAdjustedIndex],
+							Convert.ToDouble( m_RawACAmplitude[iAdjustedIndex] ) );
 
 						returnMe = FilePStatACCalibrationE1.Imaginary;
 					}
@@ -5181,42 +5181,42 @@ namespace VersaSTATControl
 				else if( m_eCalType == VersaStatCommonDefinitions.ACCalType.PMC1000Base)
 				{
 					double dMagTemp = Math.Sqrt(
-						Math.Pow(Convert.ToDouble(m_RawZReal[iVirtualStartIdx]),2.0)  +
-						Math.Pow(Convert.ToDouble(m_RawZImag[iVirtualStartIdx]),2.0)
+						Math.Pow(Convert.ToDouble(m_RawZReal[iAdjustedIndex]),2.0)  +
+						Math.Pow(Convert.ToDouble(m_RawZImag[iAdjustedIndex]),2.0)
 						);
 
-					double dPhaseTemp = (Math.Atan2( Convert.ToDouble(m_RawZImag[iVirtualStartIdx])
-						, Convert.ToDouble(m_RawZReal[iVirtualStartIdx])))*360/Math.PI/2;
+					double dPhaseTemp = (Math.Atan2( Convert.ToDouble(m_RawZImag[iAdjustedIndex])
+						, Convert.ToDouble(m_RawZReal[iAdjustedIndex])))*360/Math.PI/2;
 
 					if( IsLCIPresent == false )
 					{
 						CalibratePMC1000 cpmc1000 = new CalibratePMC1000(
 							dMagTemp, dPhaseTemp, 
-							Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-							Convert.ToInt32( m_RawIRange[iVirtualStartIdx] ),
-							m_RawStatus[iVirtualStartIdx]);
+							Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+							Convert.ToInt32( m_RawIRange[iAdjustedIndex] ),
+							m_RawStatus[iAdjustedIndex]);
 						returnMe = cpmc1000.Imaginary;
 					}
 					else
 					{
-						int iRange = Convert.ToInt32( m_RawIRange[iVirtualStartIdx] );
+						int iRange = Convert.ToInt32( m_RawIRange[iAdjustedIndex] );
 						if( iRange > ciCurrentRange_2mA )
 							iRange = ciCurrentRange_2mA;
 									
 						CalibratePMC1000 cpmc1000 = new CalibratePMC1000(
 							dMagTemp, dPhaseTemp, 
-							Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
+							Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
 							iRange,
-							m_RawStatus[iVirtualStartIdx]);
+							m_RawStatus[iAdjustedIndex]);
 											
 						if( this.m_bEnableCalibrationLCI )
 						{
 							CalibrateLCI clci;
 							clci = new CalibrateLCI(
 								cpmc1000.Magnitude, cpmc1000.Phase,
-								Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-								Convert.ToInt32( m_RawIRange[iVirtualStartIdx] ),
-								m_RawStatus[iVirtualStartIdx]);
+								Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+								Convert.ToInt32( m_RawIRange[iAdjustedIndex] ),
+								m_RawStatus[iAdjustedIndex]);
 							returnMe = clci.Imaginary;
 						}
 						else
@@ -5226,42 +5226,42 @@ namespace VersaSTATControl
 				else if( m_eCalType == VersaStatCommonDefinitions.ACCalType.PARSTAT4000Base)
 				{
 					double dMagTemp = Math.Sqrt(
-						Math.Pow(Convert.ToDouble(m_RawZReal[iVirtualStartIdx]),2.0)  +
-						Math.Pow(Convert.ToDouble(m_RawZImag[iVirtualStartIdx]),2.0)
+						Math.Pow(Convert.ToDouble(m_RawZReal[iAdjustedIndex]),2.0)  +
+						Math.Pow(Convert.ToDouble(m_RawZImag[iAdjustedIndex]),2.0)
 						);
 
-					double dPhaseTemp = (Math.Atan2( Convert.ToDouble(m_RawZImag[iVirtualStartIdx])
-						, Convert.ToDouble(m_RawZReal[iVirtualStartIdx])))*360/Math.PI/2;
+					double dPhaseTemp = (Math.Atan2( Convert.ToDouble(m_RawZImag[iAdjustedIndex])
+						, Convert.ToDouble(m_RawZReal[iAdjustedIndex])))*360/Math.PI/2;
 
 					if( IsLCIPresent == false )
 					{
 						Calibrate4000HF c4HF = new Calibrate4000HF(
 							dMagTemp, dPhaseTemp, 
-							Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-							Convert.ToInt32( m_RawIRange[iVirtualStartIdx] ),
-							m_RawStatus[iVirtualStartIdx]);
+							Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+							Convert.ToInt32( m_RawIRange[iAdjustedIndex] ),
+							m_RawStatus[iAdjustedIndex]);
 						returnMe = c4HF.Imaginary;
 					}
 					else
 					{
-						int iRange = Convert.ToInt32( m_RawIRange[iVirtualStartIdx] );
+						int iRange = Convert.ToInt32( m_RawIRange[iAdjustedIndex] );
 						if( iRange > ciCurrentRange_2mA )
 							iRange = ciCurrentRange_2mA;
 									
 						Calibrate4000HF c4HF = new Calibrate4000HF(
 							dMagTemp, dPhaseTemp, 
-							Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
+							Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
 							iRange,
-							m_RawStatus[iVirtualStartIdx]);
+							m_RawStatus[iAdjustedIndex]);
 											
 						if( this.m_bEnableCalibrationLCI )
 						{
 							CalibrateLCI clci;
 							clci = new CalibrateLCI(
 								c4HF.Magnitude, c4HF.Phase,
-								Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-								Convert.ToInt32( m_RawIRange[iVirtualStartIdx] ),
-								m_RawStatus[iVirtualStartIdx]);
+								Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+								Convert.ToInt32( m_RawIRange[iAdjustedIndex] ),
+								m_RawStatus[iAdjustedIndex]);
 							returnMe = clci.Imaginary;
 						}
 						else
@@ -5271,12 +5271,12 @@ namespace VersaSTATControl
 				else
 				{
 					double dMagTemp = Math.Sqrt(
-						Math.Pow(Convert.ToDouble(m_RawZReal[iVirtualStartIdx]),2.0)  +
-						Math.Pow(Convert.ToDouble(m_RawZImag[iVirtualStartIdx]),2.0)
+						Math.Pow(Convert.ToDouble(m_RawZReal[iAdjustedIndex]),2.0)  +
+						Math.Pow(Convert.ToDouble(m_RawZImag[iAdjustedIndex]),2.0)
 						);
 
-					double dPhaseTemp = (Math.Atan2( Convert.ToDouble(m_RawZImag[iVirtualStartIdx])
-						, Convert.ToDouble(m_RawZReal[iVirtualStartIdx])))*360/Math.PI/2;
+					double dPhaseTemp = (Math.Atan2( Convert.ToDouble(m_RawZImag[iAdjustedIndex])
+						, Convert.ToDouble(m_RawZReal[iAdjustedIndex])))*360/Math.PI/2;
 
 					if( IsLCIPresent == true )
 					{
@@ -5284,23 +5284,23 @@ namespace VersaSTATControl
 						{
 							CalibrateV3V42ALCI v42Alci = new CalibrateV3V42ALCI(
 								dMagTemp, dPhaseTemp,
-								Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-								this.ConvertIRange(Convert.ToDouble( m_RawIRange[iVirtualStartIdx] )),
-								m_RawStatus[iVirtualStartIdx]);
+								Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+								this.ConvertIRange(Convert.ToDouble( m_RawIRange[iAdjustedIndex] )),
+								m_RawStatus[iAdjustedIndex]);
 							returnMe = v42Alci.Imaginary;
 						}
 						else if( m_eCalType == VersaStatCommonDefinitions.ACCalType.V3V4Rev4Base)
 						{
 							CalibrateV3V4R3 v4 = new CalibrateV3V4R3(
 								dMagTemp, dPhaseTemp,
-								Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-								this.ConvertIRange(Convert.ToDouble( m_RawIRange[iVirtualStartIdx] )),
-								m_RawStatus[iVirtualStartIdx]);
+								Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+								this.ConvertIRange(Convert.ToDouble( m_RawIRange[iAdjustedIndex] )),
+								m_RawStatus[iAdjustedIndex]);
 							returnMe = v4.Imaginary;
 						}
 						else if( m_eCalType == VersaStatCommonDefinitions.ACCalType.PreV3V4)
 						{
-							double dRange = ConvertIRange( Convert.ToInt32( m_RawIRange[iVirtualStartIdx] ) );
+							double dRange = ConvertIRange( Convert.ToInt32( m_RawIRange[iAdjustedIndex] ) );
 							//
 							// For any pre-v3 hardware (or undefined) - correct versa errors only (for 2mA or less current ranges).
 							//
@@ -5309,9 +5309,9 @@ namespace VersaSTATControl
 											
 							CalibrateV3V4 cv3 = new CalibrateV3V4(
 								dMagTemp, dPhaseTemp, 
-								Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
+								Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
 								dRange,
-								m_RawStatus[iVirtualStartIdx]);
+								m_RawStatus[iAdjustedIndex]);
 												
 							if( this.m_bEnableCalibrationLCI )
 							{
@@ -5321,9 +5321,9 @@ namespace VersaSTATControl
 								//
 								clci = new CalibrateLCI(
 									cv3.Magnitude, cv3.Phase,
-									Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-									Convert.ToInt32( m_RawIRange[iVirtualStartIdx] ),
-									m_RawStatus[iVirtualStartIdx]);
+									Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+									Convert.ToInt32( m_RawIRange[iAdjustedIndex] ),
+									m_RawStatus[iAdjustedIndex]);
 								returnMe = clci.Imaginary;
 							}
 							else
@@ -5336,27 +5336,27 @@ namespace VersaSTATControl
 						{
 							CalibrateV3V42A v42 = new CalibrateV3V42A(
 								dMagTemp, dPhaseTemp,
-								Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-								this.ConvertIRange(Convert.ToDouble( m_RawIRange[iVirtualStartIdx] )),
-								m_RawStatus[iVirtualStartIdx]);
+								Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+								this.ConvertIRange(Convert.ToDouble( m_RawIRange[iAdjustedIndex] )),
+								m_RawStatus[iAdjustedIndex]);
 							returnMe = v42.Imaginary;
 						}
 						else if( m_eCalType == VersaStatCommonDefinitions.ACCalType.V3V4Rev4Base)
 						{
 							CalibrateV3V4R3 v4 = new CalibrateV3V4R3(
 								dMagTemp, dPhaseTemp,
-								Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-								this.ConvertIRange(Convert.ToDouble( m_RawIRange[iVirtualStartIdx] )),
-								m_RawStatus[iVirtualStartIdx]);
+								Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+								this.ConvertIRange(Convert.ToDouble( m_RawIRange[iAdjustedIndex] )),
+								m_RawStatus[iAdjustedIndex]);
 							returnMe = v4.Imaginary;
 						}
 						else if( m_eCalType == VersaStatCommonDefinitions.ACCalType.PreV3V4)
 						{
 							CalibrateV3V4 cv3 = new CalibrateV3V4(
 								dMagTemp, dPhaseTemp,
-								Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-								this.ConvertIRange(Convert.ToDouble( m_RawIRange[iVirtualStartIdx] )),
-								m_RawStatus[iVirtualStartIdx]);
+								Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+								this.ConvertIRange(Convert.ToDouble( m_RawIRange[iAdjustedIndex] )),
+								m_RawStatus[iAdjustedIndex]);
 							returnMe = cv3.Imaginary;
 						}
 					}
@@ -5366,48 +5366,48 @@ namespace VersaSTATControl
 			return returnMe;
 		}
 
-		public double GetZ2ImagWithCalibrationCorrection(int iVirtualStartIdx)
+		public double GetZ2ImagWithCalibrationCorrection(int iAdjustedIndex)
 		{
-			double returnMe = Convert.ToDouble( this.m_RawZ2Imag[iVirtualStartIdx] );
+			double returnMe = Convert.ToDouble( this.m_RawZ2Imag[iAdjustedIndex] );
 
 			double dMagTemp = Math.Sqrt(
-				Math.Pow(Convert.ToDouble(m_RawZ2Real[iVirtualStartIdx]),2.0)  +
-				Math.Pow(Convert.ToDouble(m_RawZ2Imag[iVirtualStartIdx]),2.0)
+				Math.Pow(Convert.ToDouble(m_RawZ2Real[iAdjustedIndex]),2.0)  +
+				Math.Pow(Convert.ToDouble(m_RawZ2Imag[iAdjustedIndex]),2.0)
 				);
 
-			double dPhaseTemp = (Math.Atan2( Convert.ToDouble(m_RawZ2Imag[iVirtualStartIdx])
-				, Convert.ToDouble(m_RawZ2Real[iVirtualStartIdx])))*360/Math.PI/2;
+			double dPhaseTemp = (Math.Atan2( Convert.ToDouble(m_RawZ2Imag[iAdjustedIndex])
+				, Convert.ToDouble(m_RawZ2Real[iAdjustedIndex])))*360/Math.PI/2;
 
-			if( (m_RawStatus[iVirtualStartIdx] & ciPStatGStatMode) != 0 )
+			if( (m_RawStatus[iAdjustedIndex] & ciPStatGStatMode) != 0 )
 			{
 				if( m_eCalType == VersaStatCommonDefinitions.ACCalType.TechniqueType2 && FileGStatACCalibrationE2 != null)
 				{
 					FileGStatACCalibrationE2.SetParameters( 
 						dMagTemp, dPhaseTemp, 
-						Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-						Convert.ToInt32( m_RawIRange[iVirtualStartIdx] ),
-						m_RawStatus2[iVirtualStartIdx],
-						Convert.ToDouble( m_RawACAmplitude[iVirtualStartIdx] ) );
+						Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+						Convert.ToInt32( m_RawIRange[iAdjustedIndex] ),
+						m_RawStatus2[iAdjustedIndex],
+						Convert.ToDouble( m_RawACAmplitude[iAdjustedIndex] ) );
 
 					returnMe = FileGStatACCalibrationE2.Imaginary;
 				}
 			}
-			else if( (m_RawStatus[iVirtualStartIdx] & ciPStatGStatMode) == 0 && m_eCalType == VersaStatCommonDefinitions.ACCalType.TechniqueType2 && FilePStatACCalibrationE2 != null)
+			else if( (m_RawStatus[iAdjustedIndex] & ciPStatGStatMode) == 0 && m_eCalType == VersaStatCommonDefinitions.ACCalType.TechniqueType2 && FilePStatACCalibrationE2 != null)
 			{
 				if( IsLCIPresent == false )
 				{
 					FilePStatACCalibrationE2.SetParameters( 
 						dMagTemp, dPhaseTemp, 
-						Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-						Convert.ToInt32( m_RawIRange[iVirtualStartIdx] ),
-						m_RawStatus2[iVirtualStartIdx],
-						Convert.ToDouble( m_RawACAmplitude[iVirtualStartIdx] ) );
+						Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+						Convert.ToInt32( m_RawIRange[iAdjustedIndex] ),
+						m_RawStatus2[iAdjustedIndex],
+						Convert.ToDouble( m_RawACAmplitude[iAdjustedIndex] ) );
 
 					returnMe = FilePStatACCalibrationE2.Imaginary;
 				}
 				else
 				{
-					int iRange = Convert.ToInt32( m_RawIRange[iVirtualStartIdx] );
+					int iRange = Convert.ToInt32( m_RawIRange[iAdjustedIndex] );
 					if( iRange > ciCurrentRange_2mA )
 						iRange = ciCurrentRange_2mA;
 					//
@@ -5415,10 +5415,10 @@ namespace VersaSTATControl
 					//
 					FilePStatACCalibrationE2.SetParameters( 
 						dMagTemp, dPhaseTemp, 
-						Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
+						Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
 						iRange,
-						m_RawStatus2[iVirtualStartIdx],
-						Convert.ToDouble( m_RawACAmplitude[iVirtualStartIdx] ) );
+						m_RawStatus2[iAdjustedIndex],
+						Convert.ToDouble( m_RawACAmplitude[iAdjustedIndex] ) );
 											
 					if( this.m_bEnableCalibrationLCI )
 					{
@@ -5428,9 +5428,9 @@ namespace VersaSTATControl
 						//
 						clci = new CalibrateLCI(
 							FilePStatACCalibrationE2.Magnitude, FilePStatACCalibrationE2.Phase,
-							Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-							Convert.ToInt32( m_RawIRange[iVirtualStartIdx] ),
-							m_RawStatus2[iVirtualStartIdx]);
+							Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+							Convert.ToInt32( m_RawIRange[iAdjustedIndex] ),
+							m_RawStatus2[iAdjustedIndex]);
 						returnMe = clci.Imaginary;
 					}
 					else
