@@ -4558,7 +4558,7 @@ namespace VersaSTATControl
 					for(int y = 0;y < dValues.Length;y++)
 					{
 						int position = 0;
-						double fTotalResult = 0;
+						double dTotalResult = 0;
 						for(int z = 0;z < alString.Count;z++)
 						{
 							double dLeft;
@@ -4577,7 +4577,7 @@ namespace VersaSTATControl
 							}
 							else
 							{
-								dLeft = fTotalResult;
+								dLeft = dTotalResult;
 							}
 							position++;
 							if(Double.IsNaN(Convert.ToDouble(alStack[position])))
@@ -4592,20 +4592,20 @@ namespace VersaSTATControl
 							switch( Convert.ToInt32( alString[z] ) )
 							{
 								case 0:	//multiply
-									fTotalResult = dLeft * dRight;
+									dTotalResult = dLeft * dRight;
 									break;
 								case 1: // divide
-									fTotalResult = dLeft / dRight;
+									dTotalResult = dLeft / dRight;
 									break;
 								case 2:	// addition
-									fTotalResult = dLeft + dRight;
+									dTotalResult = dLeft + dRight;
 									break;
 								case 3:	// subtraction
-									fTotalResult = dLeft - dRight;
+									dTotalResult = dLeft - dRight;
 									break;
 							}
 						}
-						dValues[y] = fTotalResult;
+						dValues[y] = dTotalResult;
 					}
 				}
 				catch(Exception e)
