@@ -208,8 +208,7 @@ namespace VersaSTATControl
 				if ((strOffsets == null) || (strOffsets == ""))
 					return;
 
-				string strTmp = strOffsets;
-				string[] strArray = strTmp.Split(new char[] { ',' });
+				string[] strArray = strOffsets.Split(new char[] { ',' });
 
 				if (m_Device.PMC200)
 				{
@@ -551,7 +550,7 @@ namespace VersaSTATControl
 
 		public string[] GetSegmentTypes( bool bAC, bool bDC)
 		{
-			string[] strSegmentTypes = new string[0];
+			string[] strSegmentTypes;
 
 			lock(thisDataLock)
 			{
@@ -1909,43 +1908,43 @@ namespace VersaSTATControl
 			{
 				for( int x = NumPointsReady - 1; x >= 0; x-- )
 				{
-					int iVirtualIndex = GetAdjustedIndex( x );
+					int iActualIndex = GetAdjustedIndex( x );
 
 					if(
-						((Convert.ToInt32( this.m_RawStatus[iVirtualIndex] ) & ciFrontEndOverload) != 0) ||
-						((Convert.ToInt32( this.m_RawStatus2[iVirtualIndex] ) & ciFrontEndOverload) != 0) 
+						((Convert.ToInt32( this.m_RawStatus[iActualIndex] ) & ciFrontEndOverload) != 0) ||
+						((Convert.ToInt32( this.m_RawStatus2[iActualIndex] ) & ciFrontEndOverload) != 0) 
 					)
 					{
-						this.m_RawSegment.RemoveAt(iVirtualIndex);
-						this.m_RawPoint.RemoveAt(iVirtualIndex);
-						this.m_RawEData.RemoveAt(iVirtualIndex);
-						this.m_RawIData.RemoveAt(iVirtualIndex);
-						this.m_RawAuxData.RemoveAt(iVirtualIndex);
-						this.m_RawETData.RemoveAt(iVirtualIndex);
-						this.m_RawIRange.RemoveAt(iVirtualIndex);
-						this.m_RawEControlData.RemoveAt(iVirtualIndex);
-						this.m_RawStatus.RemoveAt(iVirtualIndex);
-						this.m_RawCharge.RemoveAt(iVirtualIndex);
-						this.m_RawFreq.RemoveAt(iVirtualIndex);
-						this.m_RawEReal.RemoveAt(iVirtualIndex);
-						this.m_RawEImag.RemoveAt(iVirtualIndex);
-						this.m_RawIReal.RemoveAt(iVirtualIndex);
-						this.m_RawIImag.RemoveAt(iVirtualIndex);
-						this.m_RawZReal.RemoveAt(iVirtualIndex);
-						this.m_RawZImag.RemoveAt(iVirtualIndex);
-						this.m_RawStatus2.RemoveAt(iVirtualIndex);
-						this.m_RawE2Data.RemoveAt(iVirtualIndex);
-						this.m_RawE2Real.RemoveAt(iVirtualIndex);
-						this.m_RawE2Imag.RemoveAt(iVirtualIndex);
-						this.m_RawZ2Real.RemoveAt(iVirtualIndex);
-						this.m_RawZ2Imag.RemoveAt(iVirtualIndex);
-						this.m_RawActionId.RemoveAt(iVirtualIndex);
-						this.m_RawCycleNumber.RemoveAt(iVirtualIndex);
-						this.m_RawACAmplitude.RemoveAt(iVirtualIndex);
-						this.m_RawEAuxReal.RemoveAt(iVirtualIndex);
-						this.m_RawEAuxImag.RemoveAt(iVirtualIndex);
-						this.m_RawZAuxReal.RemoveAt(iVirtualIndex);
-						this.m_RawZAuxImag.RemoveAt(iVirtualIndex);
+						this.m_RawSegment.RemoveAt(iActualIndex);
+						this.m_RawPoint.RemoveAt(iActualIndex);
+						this.m_RawEData.RemoveAt(iActualIndex);
+						this.m_RawIData.RemoveAt(iActualIndex);
+						this.m_RawAuxData.RemoveAt(iActualIndex);
+						this.m_RawETData.RemoveAt(iActualIndex);
+						this.m_RawIRange.RemoveAt(iActualIndex);
+						this.m_RawEControlData.RemoveAt(iActualIndex);
+						this.m_RawStatus.RemoveAt(iActualIndex);
+						this.m_RawCharge.RemoveAt(iActualIndex);
+						this.m_RawFreq.RemoveAt(iActualIndex);
+						this.m_RawEReal.RemoveAt(iActualIndex);
+						this.m_RawEImag.RemoveAt(iActualIndex);
+						this.m_RawIReal.RemoveAt(iActualIndex);
+						this.m_RawIImag.RemoveAt(iActualIndex);
+						this.m_RawZReal.RemoveAt(iActualIndex);
+						this.m_RawZImag.RemoveAt(iActualIndex);
+						this.m_RawStatus2.RemoveAt(iActualIndex);
+						this.m_RawE2Data.RemoveAt(iActualIndex);
+						this.m_RawE2Real.RemoveAt(iActualIndex);
+						this.m_RawE2Imag.RemoveAt(iActualIndex);
+						this.m_RawZ2Real.RemoveAt(iActualIndex);
+						this.m_RawZ2Imag.RemoveAt(iActualIndex);
+						this.m_RawActionId.RemoveAt(iActualIndex);
+						this.m_RawCycleNumber.RemoveAt(iActualIndex);
+						this.m_RawACAmplitude.RemoveAt(iActualIndex);
+						this.m_RawEAuxReal.RemoveAt(iActualIndex);
+						this.m_RawEAuxImag.RemoveAt(iActualIndex);
+						this.m_RawZAuxReal.RemoveAt(iActualIndex);
+						this.m_RawZAuxImag.RemoveAt(iActualIndex);
 					}
 				}
 				CalculateTotalPoints2();
@@ -2433,7 +2432,7 @@ namespace VersaSTATControl
 								Math.Pow(Convert.ToDouble(m_RawZImag[iAdjustedIndex]),2.0)
 							);
 
-							if( m_bEnableCalibration && ((Convert.ToUInt32( m_RawStatus[iAdjustedIndex] ) & ciPStatGStatMode) != 0) )
+							if( m_bEnableCalibration && ((m_RawStatus[iAdjustedIndex] & ciPStatGStatMode) != 0) )
 							{
 								if( m_eCalType == VersaStatCommonDefinitions.ACCalType.TechniqueType2 && FileGStatACCalibrationE1 != null)
 								{
@@ -3475,9 +3474,7 @@ namespace VersaSTATControl
 						}
 						else if(strType == "|C| (F)")
 						{
-							Complex One = new Complex(1.0,1.0);
 							Complex Temp;
-							double PI  = 3.141592653589793;
 
 							if( m_bEnableCalibration )
 							{
@@ -3493,7 +3490,7 @@ namespace VersaSTATControl
 									Convert.ToDouble(m_RawZImag[iAdjustedIndex])
 								);
 							}
-							double dTemp = Math.Abs(1/(Convert.ToDouble(m_RawFreq[iAdjustedIndex])*PI*2*Temp.Imaginary));
+							double dTemp = Math.Abs(1/(Convert.ToDouble(m_RawFreq[iAdjustedIndex])*Math.PI*2*Temp.Imaginary));
 
 							dValues[x] = dTemp;
 							x++;
@@ -3503,7 +3500,6 @@ namespace VersaSTATControl
 							Complex One = new Complex(1.0,0);
 							Complex Temp;
 							Complex Temp2;
-							double PI  = 3.141592653589793;
 
 							if( m_bEnableCalibration )
 							{
@@ -3520,7 +3516,7 @@ namespace VersaSTATControl
 								);
 							}
 
-							Temp = One/(new Complex(0,Convert.ToDouble(m_RawFreq[iAdjustedIndex])*PI*2)*Temp2);
+							Temp = One/(new Complex(0,Convert.ToDouble(m_RawFreq[iAdjustedIndex])*Math.PI*2)*Temp2);
 							dValues[x] = Temp.Real;
 							x++;
 						}
@@ -3529,7 +3525,6 @@ namespace VersaSTATControl
 							Complex One = new Complex(1.0,0);
 							Complex Temp;
 							Complex Temp2;
-							double PI  = 3.141592653589793;
 
 							if( m_bEnableCalibration )
 							{
@@ -3546,15 +3541,13 @@ namespace VersaSTATControl
 								);
 							}
 
-							Temp = One/(new Complex(0,Convert.ToDouble(m_RawFreq[iAdjustedIndex])*PI*2)*Temp2);
+							Temp = One/(new Complex(0,Convert.ToDouble(m_RawFreq[iAdjustedIndex])*Math.PI*2)*Temp2);
 							dValues[x] = Temp.Imaginary;
 							x++;
 						}
 						else if(strType == "1/C (F)")
 						{
-							Complex One = new Complex(1.0,1.0);
 							Complex Temp;
-							double PI  = 3.141592653589793;
 
 							if( m_bEnableCalibration )
 							{
@@ -3571,16 +3564,14 @@ namespace VersaSTATControl
 								);
 							}
 
-							double dTemp = -(Convert.ToDouble(m_RawFreq[iAdjustedIndex])*PI*2)*Temp.Imaginary;
+							double dTemp = -(Convert.ToDouble(m_RawFreq[iAdjustedIndex])*Math.PI*2)*Temp.Imaginary;
 
 							dValues[x] = dTemp;
 							x++;
 						}
 						else if(strType == "1/C² (F)")
 						{
-							Complex One = new Complex(1.0,1.0);
 							Complex Temp;
-							double PI  = 3.141592653589793;
 
 							if( m_bEnableCalibration )
 							{
@@ -3597,7 +3588,7 @@ namespace VersaSTATControl
 								);
 							}
 
-							double dTemp = Convert.ToDouble(m_RawFreq[iAdjustedIndex])*PI*2*Temp.Imaginary;
+							double dTemp = Convert.ToDouble(m_RawFreq[iAdjustedIndex])*Math.PI*2*Temp.Imaginary;
 							dTemp *= dTemp;
 
 							dValues[x] = dTemp; 
@@ -3605,9 +3596,7 @@ namespace VersaSTATControl
 						}
 						else if(strType == "L (H)")
 						{
-							Complex One = new Complex(1.0,1.0);
 							Complex Temp;
-							double PI  = 3.141592653589793;
 
 							if( m_bEnableCalibration )
 							{
@@ -3624,7 +3613,7 @@ namespace VersaSTATControl
 								);
 							}
 
-							double dTemp = Temp.Imaginary/(Convert.ToDouble(m_RawFreq[iAdjustedIndex])*PI*2);
+							double dTemp = Temp.Imaginary/(Convert.ToDouble(m_RawFreq[iAdjustedIndex])*Math.PI*2);
 
 							dValues[x] = dTemp;
 							x++;
@@ -4278,9 +4267,7 @@ namespace VersaSTATControl
 						}
 						else if(strType == "E2 |C| (F)")
 						{
-							Complex One = new Complex(1.0,1.0);
 							Complex Temp;
-							double PI  = 3.141592653589793;
 
 							if( m_bEnableCalibration )
 							{
@@ -4296,7 +4283,7 @@ namespace VersaSTATControl
 									Convert.ToDouble(m_RawZ2Imag[iAdjustedIndex])
 								);
 							}
-							double dTemp = Math.Abs(1/(Convert.ToDouble(m_RawFreq[iAdjustedIndex])*PI*2*Temp.Imaginary));
+							double dTemp = Math.Abs(1/(Convert.ToDouble(m_RawFreq[iAdjustedIndex])*Math.PI*2*Temp.Imaginary));
 
 							dValues[x] = dTemp;
 							x++;
@@ -4306,7 +4293,6 @@ namespace VersaSTATControl
 							Complex One = new Complex(1.0,0);
 							Complex Temp;
 							Complex Temp2;
-							double PI  = 3.141592653589793;
 
 							if( m_bEnableCalibration )
 							{
@@ -4323,7 +4309,7 @@ namespace VersaSTATControl
 								);
 							}
 
-							Temp = One/(new Complex(0,Convert.ToDouble(m_RawFreq[iAdjustedIndex])*PI*2)*Temp2);
+							Temp = One/(new Complex(0,Convert.ToDouble(m_RawFreq[iAdjustedIndex])*Math.PI*2)*Temp2);
 							dValues[x] = Temp.Real;
 							x++;
 						}
@@ -4332,7 +4318,6 @@ namespace VersaSTATControl
 							Complex One = new Complex(1.0,0);
 							Complex Temp;
 							Complex Temp2;
-							double PI  = 3.141592653589793;
 
 							if( m_bEnableCalibration )
 							{
@@ -4349,15 +4334,13 @@ namespace VersaSTATControl
 								);
 							}
 
-							Temp = One/(new Complex(0,Convert.ToDouble(m_RawFreq[iAdjustedIndex])*PI*2)*Temp2);
+							Temp = One/(new Complex(0,Convert.ToDouble(m_RawFreq[iAdjustedIndex])*Math.PI*2)*Temp2);
 							dValues[x] = Temp.Imaginary;
 							x++;
 						}
 						else if(strType == "E2 1/C (F)")
 						{
-							Complex One = new Complex(1.0,1.0);
 							Complex Temp;
-							double PI  = 3.141592653589793;
 
 							if( m_bEnableCalibration )
 							{
@@ -4374,16 +4357,14 @@ namespace VersaSTATControl
 								);
 							}
 
-							double dTemp = -(Convert.ToDouble(m_RawFreq[iAdjustedIndex])*PI*2)*Temp.Imaginary;
+							double dTemp = -(Convert.ToDouble(m_RawFreq[iAdjustedIndex])*Math.PI*2)*Temp.Imaginary;
 
 							dValues[x] = dTemp;
 							x++;
 						}
 						else if(strType == "E2 1/C² (F)")
 						{
-							Complex One = new Complex(1.0,1.0);
 							Complex Temp;
-							double PI  = 3.141592653589793;
 
 							if( m_bEnableCalibration )
 							{
@@ -4400,7 +4381,7 @@ namespace VersaSTATControl
 								);
 							}
 
-							double dTemp = Convert.ToDouble(m_RawFreq[iAdjustedIndex])*PI*2*Temp.Imaginary;
+							double dTemp = Convert.ToDouble(m_RawFreq[iAdjustedIndex])*Math.PI*2*Temp.Imaginary;
 							dTemp *= dTemp;
 
 							dValues[x] = dTemp; 
@@ -4408,9 +4389,7 @@ namespace VersaSTATControl
 						}
 						else if(strType == "E2 L (H)")
 						{
-							Complex One = new Complex(1.0,1.0);
 							Complex Temp;
-							double PI  = 3.141592653589793;
 
 							if( m_bEnableCalibration )
 							{
@@ -4427,7 +4406,7 @@ namespace VersaSTATControl
 								);
 							}
 
-							double dTemp = Temp.Imaginary/(Convert.ToDouble(m_RawFreq[iAdjustedIndex])*PI*2);
+							double dTemp = Temp.Imaginary/(Convert.ToDouble(m_RawFreq[iAdjustedIndex])*Math.PI*2);
 
 							dValues[x] = dTemp;
 							x++;
@@ -4534,19 +4513,19 @@ namespace VersaSTATControl
 
 								if(strLine[y] == 'X' || strLine[y] == '*')
 								{
-									alString.Add(Convert.ToInt32(0));
+									alString.Add(0);
 								}
 								else if(strLine[y] == '/')
 								{
-									alString.Add(Convert.ToInt32(1));
+									alString.Add(1);
 								}
 								else if(strLine[y] == '+')
 								{
-									alString.Add(Convert.ToInt32(2));
+									alString.Add(2);
 								}
 								else
 								{
-									alString.Add(Convert.ToInt32(3));
+									alString.Add(3);
 								}
 
 								if(y != 0 && (strLine[y-1] != 'N'))
@@ -4579,7 +4558,7 @@ namespace VersaSTATControl
 					for(int y = 0;y < dValues.Length;y++)
 					{
 						int position = 0;
-						double fTotalResult = 0;
+						double dTotalResult = 0;
 						for(int z = 0;z < alString.Count;z++)
 						{
 							double dLeft;
@@ -4598,7 +4577,7 @@ namespace VersaSTATControl
 							}
 							else
 							{
-								dLeft = fTotalResult;
+								dLeft = dTotalResult;
 							}
 							position++;
 							if(Double.IsNaN(Convert.ToDouble(alStack[position])))
@@ -4613,20 +4592,20 @@ namespace VersaSTATControl
 							switch( Convert.ToInt32( alString[z] ) )
 							{
 								case 0:	//multiply
-									fTotalResult = dLeft * dRight;
+									dTotalResult = dLeft * dRight;
 									break;
 								case 1: // divide
-									fTotalResult = dLeft / dRight;
+									dTotalResult = dLeft / dRight;
 									break;
 								case 2:	// addition
-									fTotalResult = dLeft + dRight;
+									dTotalResult = dLeft + dRight;
 									break;
 								case 3:	// subtraction
-									fTotalResult = dLeft - dRight;
+									dTotalResult = dLeft - dRight;
 									break;
 							}
 						}
-						dValues[y] = fTotalResult;
+						dValues[y] = dTotalResult;
 					}
 				}
 				catch(Exception e)
@@ -4641,8 +4620,7 @@ namespace VersaSTATControl
 		{
 			double dMultiplier = 0.0;
 
-			int iTemp2 = iGain;
-			switch(iTemp2)
+			switch(iGain)
 			{
 				case 0:	// 1
 					dMultiplier = 1;
@@ -4728,9 +4706,7 @@ namespace VersaSTATControl
 			int iCurrentCount = 0;
 			int iActualCount = 0;
 			string[] strComments = new string[iCount];
-			int iAdjustedIndex = 0;
-
-			iAdjustedIndex = GetAdjustedIndex(iStartIdx);
+			int iAdjustedIndex = GetAdjustedIndex(iStartIdx);
 
 			try
 			{
@@ -4767,23 +4743,23 @@ namespace VersaSTATControl
 						UInt32 iStatus = this.m_RawStatus[iAdjustedIndex];
 						UInt32 iStatus2 = Convert.ToUInt32( this.m_RawStatus2[iAdjustedIndex] );
 
-						if( ( iStatus & 0x200 ) != 0 || ( iStatus2 & 0x200 ) != 0 )
+						if( ( iStatus & ciFrontEndOverload ) != 0 || ( iStatus2 & ciFrontEndOverload ) != 0 )
 						{
 							strComment = "Overload";
 						}
-						else if( ( iStatus & 0x100 ) != 0 || ( iStatus2 & 0x100 ) != 0 )
+						else if( ( iStatus & ciADCOutOfRange ) != 0 || ( iStatus2 & ciADCOutOfRange ) != 0 )
 						{
 							strComment = "Code 01 (see help)";
 						}
-						else if( ( iStatus & 0x400 ) != 0 )
+						else if( ( iStatus & ciHardwareChange ) != 0 )
 						{
 							strComment = "Code 02 (see help)";
 						}
-						else if( ( iStatus & 0x10000 ) != 0 )
+						else if( ( iStatus & ciSegmentBufferOverlapped ) != 0 )
 						{
 							strComment = "Code 03 (see help)";
 						}
-						else if( ( iStatus & 0x80000 ) != 0 )
+						else if( ( iStatus & ciNaN ) != 0 )
 						{
 							strComment = "Code 04 (see help)";
 						}
@@ -4804,60 +4780,60 @@ namespace VersaSTATControl
 		}
 
 		#region calibrated z data
-		public double GetZRealWithCalibrationCorrection(int iVirtualStartIdx)
+		public double GetZRealWithCalibrationCorrection(int iAdjustedIndex)
 		{
-			double returnMe = Convert.ToDouble( this.m_RawZReal[iVirtualStartIdx] );
+			double returnMe = Convert.ToDouble( this.m_RawZReal[iAdjustedIndex] );
 
-			if( (m_RawStatus[iVirtualStartIdx] & ciPStatGStatMode) != 0 )
+			if( (m_RawStatus[iAdjustedIndex] & ciPStatGStatMode) != 0 )
 			{
 				if( m_eCalType == VersaStatCommonDefinitions.ACCalType.TechniqueType2 && FileGStatACCalibrationE1 != null )
 				{
 					double dMagTemp = Math.Sqrt(
-						Math.Pow(Convert.ToDouble(m_RawZReal[iVirtualStartIdx]),2.0)  +
-						Math.Pow(Convert.ToDouble(m_RawZImag[iVirtualStartIdx]),2.0)
+						Math.Pow(Convert.ToDouble(m_RawZReal[iAdjustedIndex]),2.0)  +
+						Math.Pow(Convert.ToDouble(m_RawZImag[iAdjustedIndex]),2.0)
 						);
 
-					double dPhaseTemp = (Math.Atan2( Convert.ToDouble(m_RawZImag[iVirtualStartIdx])
-						, Convert.ToDouble(m_RawZReal[iVirtualStartIdx])))*360/Math.PI/2;
+					double dPhaseTemp = (Math.Atan2( Convert.ToDouble(m_RawZImag[iAdjustedIndex])
+						, Convert.ToDouble(m_RawZReal[iAdjustedIndex])))*360/Math.PI/2;
 
 					FileGStatACCalibrationE1.SetParameters( 
 						dMagTemp, dPhaseTemp, 
-						Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-						Convert.ToInt32( m_RawIRange[iVirtualStartIdx] ),
-						m_RawStatus[iVirtualStartIdx],
-						Convert.ToDouble( m_RawACAmplitude[iVirtualStartIdx] ) );
+						Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+						Convert.ToInt32( m_RawIRange[iAdjustedIndex] ),
+						m_RawStatus[iAdjustedIndex],
+						Convert.ToDouble( m_RawACAmplitude[iAdjustedIndex] ) );
 
 					returnMe = FileGStatACCalibrationE1.Real;
 				}
 			}
-			else if( (m_RawStatus[iVirtualStartIdx] & ciPStatGStatMode) == 0 )
+			else if( (m_RawStatus[iAdjustedIndex] & ciPStatGStatMode) == 0 )
 			{
 				if( m_eCalType == VersaStatCommonDefinitions.ACCalType.TechniqueType2)
 				{
 					if( FilePStatACCalibrationE1 != null)
 					{
 						double dMagTemp = Math.Sqrt(
-							Math.Pow(Convert.ToDouble(m_RawZReal[iVirtualStartIdx]),2.0)  +
-							Math.Pow(Convert.ToDouble(m_RawZImag[iVirtualStartIdx]),2.0)
+							Math.Pow(Convert.ToDouble(m_RawZReal[iAdjustedIndex]),2.0)  +
+							Math.Pow(Convert.ToDouble(m_RawZImag[iAdjustedIndex]),2.0)
 							);
 
-						double dPhaseTemp = (Math.Atan2( Convert.ToDouble(m_RawZImag[iVirtualStartIdx])
-							, Convert.ToDouble(m_RawZReal[iVirtualStartIdx])))*360/Math.PI/2;
+						double dPhaseTemp = (Math.Atan2( Convert.ToDouble(m_RawZImag[iAdjustedIndex])
+							, Convert.ToDouble(m_RawZReal[iAdjustedIndex])))*360/Math.PI/2;
 
 						if( IsLCIPresent == false )
 						{
 							FilePStatACCalibrationE1.SetParameters( 
 								dMagTemp, dPhaseTemp, 
-								Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-								Convert.ToInt32( m_RawIRange[iVirtualStartIdx] ),
-								m_RawStatus[iVirtualStartIdx],
-								Convert.ToDouble( m_RawACAmplitude[iVirtualStartIdx] ) );
+								Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+								Convert.ToInt32( m_RawIRange[iAdjustedIndex] ),
+								m_RawStatus[iAdjustedIndex],
+								Convert.ToDouble( m_RawACAmplitude[iAdjustedIndex] ) );
 
 							returnMe = FilePStatACCalibrationE1.Real;
 						}
 						else
 						{
-							int iRange = Convert.ToInt32( m_RawIRange[iVirtualStartIdx] );
+							int iRange = Convert.ToInt32( m_RawIRange[iAdjustedIndex] );
 							if( iRange > ciCurrentRange_2mA )
 								iRange = ciCurrentRange_2mA;
 							//
@@ -4865,10 +4841,10 @@ namespace VersaSTATControl
 							//
 							FilePStatACCalibrationE1.SetParameters( 
 								dMagTemp, dPhaseTemp, 
-								Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
+								Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
 								iRange,
-								m_RawStatus[iVirtualStartIdx],
-								Convert.ToDouble( m_RawACAmplitude[iVirtualStartIdx] ) );
+								m_RawStatus[iAdjustedIndex],
+								Convert.ToDouble( m_RawACAmplitude[iAdjustedIndex] ) );
 											
 							if( this.m_bEnableCalibrationLCI )
 							{
@@ -4878,9 +4854,9 @@ namespace VersaSTATControl
 								//
 								clci = new CalibrateLCI(
 									FilePStatACCalibrationE1.Magnitude, FilePStatACCalibrationE1.Phase,
-									Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-									Convert.ToInt32( m_RawIRange[iVirtualStartIdx] ),
-									m_RawStatus[iVirtualStartIdx]);
+									Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+									Convert.ToInt32( m_RawIRange[iAdjustedIndex] ),
+									m_RawStatus[iAdjustedIndex]);
 								returnMe = clci.Real;
 							}
 							else
@@ -4891,42 +4867,42 @@ namespace VersaSTATControl
 				else if( m_eCalType == VersaStatCommonDefinitions.ACCalType.PMC1000Base)
 				{
 					double dMagTemp = Math.Sqrt(
-						Math.Pow(Convert.ToDouble(m_RawZReal[iVirtualStartIdx]),2.0)  +
-						Math.Pow(Convert.ToDouble(m_RawZImag[iVirtualStartIdx]),2.0)
+						Math.Pow(Convert.ToDouble(m_RawZReal[iAdjustedIndex]),2.0)  +
+						Math.Pow(Convert.ToDouble(m_RawZImag[iAdjustedIndex]),2.0)
 						);
 
-					double dPhaseTemp = (Math.Atan2( Convert.ToDouble(m_RawZImag[iVirtualStartIdx])
-						, Convert.ToDouble(m_RawZReal[iVirtualStartIdx])))*360/Math.PI/2;
+					double dPhaseTemp = (Math.Atan2( Convert.ToDouble(m_RawZImag[iAdjustedIndex])
+						, Convert.ToDouble(m_RawZReal[iAdjustedIndex])))*360/Math.PI/2;
 
 					if( IsLCIPresent == false )
 					{
 						CalibratePMC1000 cpmc1000 = new CalibratePMC1000(
 							dMagTemp, dPhaseTemp, 
-							Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-							Convert.ToInt32( m_RawIRange[iVirtualStartIdx] ),
-							m_RawStatus[iVirtualStartIdx]);
+							Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+							Convert.ToInt32( m_RawIRange[iAdjustedIndex] ),
+							m_RawStatus[iAdjustedIndex]);
 						returnMe = cpmc1000.Real;
 					}
 					else
 					{
-						int iRange = Convert.ToInt32( m_RawIRange[iVirtualStartIdx] );
+						int iRange = Convert.ToInt32( m_RawIRange[iAdjustedIndex] );
 						if( iRange > ciCurrentRange_2mA )
 							iRange = ciCurrentRange_2mA;
 									
 						CalibratePMC1000 cpmc1000 = new CalibratePMC1000(
 							dMagTemp, dPhaseTemp, 
-							Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
+							Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
 							iRange,
-							m_RawStatus[iVirtualStartIdx]);
+							m_RawStatus[iAdjustedIndex]);
 											
 						if( this.m_bEnableCalibrationLCI )
 						{
 							CalibrateLCI clci;
 							clci = new CalibrateLCI(
 								cpmc1000.Magnitude, cpmc1000.Phase,
-								Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-								Convert.ToInt32( m_RawIRange[iVirtualStartIdx] ),
-								m_RawStatus[iVirtualStartIdx]);
+								Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+								Convert.ToInt32( m_RawIRange[iAdjustedIndex] ),
+								m_RawStatus[iAdjustedIndex]);
 							returnMe = clci.Real;
 						}
 						else
@@ -4936,41 +4912,41 @@ namespace VersaSTATControl
 				else if( m_eCalType == VersaStatCommonDefinitions.ACCalType.PARSTAT4000Base)
 				{
 					double dMagTemp = Math.Sqrt(
-						Math.Pow(Convert.ToDouble(m_RawZReal[iVirtualStartIdx]),2.0)  +
-						Math.Pow(Convert.ToDouble(m_RawZImag[iVirtualStartIdx]),2.0)
+						Math.Pow(Convert.ToDouble(m_RawZReal[iAdjustedIndex]),2.0)  +
+						Math.Pow(Convert.ToDouble(m_RawZImag[iAdjustedIndex]),2.0)
 						);
 
-					double dPhaseTemp = (Math.Atan2( Convert.ToDouble(m_RawZImag[iVirtualStartIdx])
-						, Convert.ToDouble(m_RawZReal[iVirtualStartIdx])))*360/Math.PI/2;
+					double dPhaseTemp = (Math.Atan2( Convert.ToDouble(m_RawZImag[iAdjustedIndex])
+						, Convert.ToDouble(m_RawZReal[iAdjustedIndex])))*360/Math.PI/2;
 					if( IsLCIPresent == false )
 					{
 						Calibrate4000HF c4HF = new Calibrate4000HF(
 							dMagTemp, dPhaseTemp, 
-							Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-							Convert.ToInt32( m_RawIRange[iVirtualStartIdx] ),
-							m_RawStatus[iVirtualStartIdx]);
+							Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+							Convert.ToInt32( m_RawIRange[iAdjustedIndex] ),
+							m_RawStatus[iAdjustedIndex]);
 						returnMe = c4HF.Real;
 					}
 					else
 					{
-						int iRange = Convert.ToInt32( m_RawIRange[iVirtualStartIdx] );
+						int iRange = Convert.ToInt32( m_RawIRange[iAdjustedIndex] );
 						if( iRange > ciCurrentRange_2mA )
 							iRange = ciCurrentRange_2mA;
 									
 						Calibrate4000HF c4HF = new Calibrate4000HF(
 							dMagTemp, dPhaseTemp, 
-							Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
+							Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
 							iRange,
-							m_RawStatus[iVirtualStartIdx]);
+							m_RawStatus[iAdjustedIndex]);
 											
 						if( this.m_bEnableCalibrationLCI )
 						{
 							CalibrateLCI clci;
 							clci = new CalibrateLCI(
 								c4HF.Magnitude, c4HF.Phase,
-								Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-								Convert.ToInt32( m_RawIRange[iVirtualStartIdx] ),
-								m_RawStatus[iVirtualStartIdx]);
+								Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+								Convert.ToInt32( m_RawIRange[iAdjustedIndex] ),
+								m_RawStatus[iAdjustedIndex]);
 							returnMe = clci.Real;
 						}
 						else
@@ -4980,12 +4956,12 @@ namespace VersaSTATControl
 				else
 				{
 					double dMagTemp = Math.Sqrt(
-						Math.Pow(Convert.ToDouble(m_RawZReal[iVirtualStartIdx]),2.0)  +
-						Math.Pow(Convert.ToDouble(m_RawZImag[iVirtualStartIdx]),2.0)
+						Math.Pow(Convert.ToDouble(m_RawZReal[iAdjustedIndex]),2.0)  +
+						Math.Pow(Convert.ToDouble(m_RawZImag[iAdjustedIndex]),2.0)
 						);
 
-					double dPhaseTemp = (Math.Atan2( Convert.ToDouble(m_RawZImag[iVirtualStartIdx])
-						, Convert.ToDouble(m_RawZReal[iVirtualStartIdx])))*360/Math.PI/2;
+					double dPhaseTemp = (Math.Atan2( Convert.ToDouble(m_RawZImag[iAdjustedIndex])
+						, Convert.ToDouble(m_RawZReal[iAdjustedIndex])))*360/Math.PI/2;
 
 					if( IsLCIPresent == true )
 					{
@@ -4993,23 +4969,23 @@ namespace VersaSTATControl
 						{
 							CalibrateV3V42ALCI v42Alci = new CalibrateV3V42ALCI(
 								dMagTemp, dPhaseTemp,
-								Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-								this.ConvertIRange(Convert.ToDouble( m_RawIRange[iVirtualStartIdx] )),
-								m_RawStatus[iVirtualStartIdx]);
+								Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+								this.ConvertIRange(Convert.ToDouble( m_RawIRange[iAdjustedIndex] )),
+								m_RawStatus[iAdjustedIndex]);
 							returnMe = v42Alci.Real;
 						}
 						else if( m_eCalType == VersaStatCommonDefinitions.ACCalType.V3V4Rev4Base)
 						{
 							CalibrateV3V4R3 v4 = new CalibrateV3V4R3(
 								dMagTemp, dPhaseTemp,
-								Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-								this.ConvertIRange(Convert.ToDouble( m_RawIRange[iVirtualStartIdx] )),
-								m_RawStatus[iVirtualStartIdx]);
+								Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+								this.ConvertIRange(Convert.ToDouble( m_RawIRange[iAdjustedIndex] )),
+								m_RawStatus[iAdjustedIndex]);
 							returnMe = v4.Real;
 						}
 						else if( m_eCalType == VersaStatCommonDefinitions.ACCalType.PreV3V4)
 						{
-							double dRange = ConvertIRange( Convert.ToInt32( m_RawIRange[iVirtualStartIdx] ) );
+							double dRange = ConvertIRange( Convert.ToInt32( m_RawIRange[iAdjustedIndex] ) );
 							//
 							// For any pre-v3 hardware (or undefined) - correct versa errors only (for 2mA or less current ranges).
 							//
@@ -5018,9 +4994,9 @@ namespace VersaSTATControl
 											
 							CalibrateV3V4 cv3 = new CalibrateV3V4(
 								dMagTemp, dPhaseTemp, 
-								Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
+								Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
 								dRange,
-								m_RawStatus[iVirtualStartIdx]);
+								m_RawStatus[iAdjustedIndex]);
 												
 							if( this.m_bEnableCalibrationLCI )
 							{
@@ -5030,9 +5006,9 @@ namespace VersaSTATControl
 								//
 								clci = new CalibrateLCI(
 									cv3.Magnitude, cv3.Phase,
-									Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-									Convert.ToInt32( m_RawIRange[iVirtualStartIdx] ),
-									m_RawStatus[iVirtualStartIdx]);
+									Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+									Convert.ToInt32( m_RawIRange[iAdjustedIndex] ),
+									m_RawStatus[iAdjustedIndex]);
 								returnMe = clci.Real;
 							}
 							else
@@ -5045,27 +5021,27 @@ namespace VersaSTATControl
 						{
 							CalibrateV3V42A v42 = new CalibrateV3V42A(
 								dMagTemp, dPhaseTemp,
-								Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-								this.ConvertIRange(Convert.ToDouble( m_RawIRange[iVirtualStartIdx] )),
-								m_RawStatus[iVirtualStartIdx]);
+								Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+								this.ConvertIRange(Convert.ToDouble( m_RawIRange[iAdjustedIndex] )),
+								m_RawStatus[iAdjustedIndex]);
 							returnMe = v42.Real;
 						}
 						else if( m_eCalType == VersaStatCommonDefinitions.ACCalType.V3V4Rev4Base)
 						{
 							CalibrateV3V4R3 v4 = new CalibrateV3V4R3(
 								dMagTemp, dPhaseTemp,
-								Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-								this.ConvertIRange(Convert.ToDouble( m_RawIRange[iVirtualStartIdx] )),
-								m_RawStatus[iVirtualStartIdx]);
+								Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+								this.ConvertIRange(Convert.ToDouble( m_RawIRange[iAdjustedIndex] )),
+								m_RawStatus[iAdjustedIndex]);
 							returnMe = v4.Real;
 						}
 						else if( m_eCalType == VersaStatCommonDefinitions.ACCalType.PreV3V4)
 						{
 							CalibrateV3V4 cv3 = new CalibrateV3V4(
 								dMagTemp, dPhaseTemp,
-								Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-								this.ConvertIRange(Convert.ToDouble( m_RawIRange[iVirtualStartIdx] )),
-								m_RawStatus[iVirtualStartIdx]);
+								Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+								this.ConvertIRange(Convert.ToDouble( m_RawIRange[iAdjustedIndex] )),
+								m_RawStatus[iAdjustedIndex]);
 							returnMe = cv3.Real;
 						}
 					}
@@ -5074,33 +5050,33 @@ namespace VersaSTATControl
 			return returnMe;
 		}
 
-		public double GetZ2RealWithCalibrationCorrection(int iVirtualStartIdx)
+		public double GetZ2RealWithCalibrationCorrection(int iAdjustedIndex)
 		{
-			double returnMe = Convert.ToDouble( this.m_RawZ2Real[iVirtualStartIdx] );
+			double returnMe = Convert.ToDouble( this.m_RawZ2Real[iAdjustedIndex] );
 
 			double dMagTemp = Math.Sqrt(
-				Math.Pow(Convert.ToDouble(m_RawZ2Real[iVirtualStartIdx]),2.0)  +
-				Math.Pow(Convert.ToDouble(m_RawZ2Imag[iVirtualStartIdx]),2.0)
+				Math.Pow(Convert.ToDouble(m_RawZ2Real[iAdjustedIndex]),2.0)  +
+				Math.Pow(Convert.ToDouble(m_RawZ2Imag[iAdjustedIndex]),2.0)
 				);
 
-			double dPhaseTemp = (Math.Atan2( Convert.ToDouble(m_RawZ2Imag[iVirtualStartIdx])
-				, Convert.ToDouble(m_RawZ2Real[iVirtualStartIdx])))*360/Math.PI/2;
+			double dPhaseTemp = (Math.Atan2( Convert.ToDouble(m_RawZ2Imag[iAdjustedIndex])
+				, Convert.ToDouble(m_RawZ2Real[iAdjustedIndex])))*360/Math.PI/2;
 
-			if( (m_RawStatus[iVirtualStartIdx] & ciPStatGStatMode) != 0 )
+			if( (m_RawStatus[iAdjustedIndex] & ciPStatGStatMode) != 0 )
 			{
 				if( m_eCalType == VersaStatCommonDefinitions.ACCalType.TechniqueType2 && FileGStatACCalibrationE2 != null)
 				{
 					FileGStatACCalibrationE2.SetParameters( 
 						dMagTemp, dPhaseTemp, 
-						Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-						Convert.ToInt32( m_RawIRange[iVirtualStartIdx] ),
-						m_RawStatus2[iVirtualStartIdx],
-						Convert.ToDouble( m_RawACAmplitude[iVirtualStartIdx] ) );
+						Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+						Convert.ToInt32( m_RawIRange[iAdjustedIndex] ),
+						m_RawStatus2[iAdjustedIndex],
+						Convert.ToDouble( m_RawACAmplitude[iAdjustedIndex] ) );
 
 					returnMe = FileGStatACCalibrationE2.Real;
 				}
 			}
-			else if( (m_RawStatus[iVirtualStartIdx] & ciPStatGStatMode) == 0 && m_eCalType == VersaStatCommonDefinitions.ACCalType.TechniqueType2)
+			else if( (m_RawStatus[iAdjustedIndex] & ciPStatGStatMode) == 0 && m_eCalType == VersaStatCommonDefinitions.ACCalType.TechniqueType2)
 			{
 				if( FilePStatACCalibrationE2 != null)
 				{
@@ -5108,16 +5084,16 @@ namespace VersaSTATControl
 					{
 						FilePStatACCalibrationE2.SetParameters( 
 							dMagTemp, dPhaseTemp, 
-							Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-							Convert.ToInt32( m_RawIRange[iVirtualStartIdx] ),
-							m_RawStatus2[iVirtualStartIdx],
-							Convert.ToDouble( m_RawACAmplitude[iVirtualStartIdx] ) );
+							Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+							Convert.ToInt32( m_RawIRange[iAdjustedIndex] ),
+							m_RawStatus2[iAdjustedIndex],
+							Convert.ToDouble( m_RawACAmplitude[iAdjustedIndex] ) );
 
 						returnMe = FilePStatACCalibrationE2.Real;
 					}
 					else
 					{
-						int iRange = Convert.ToInt32( m_RawIRange[iVirtualStartIdx] );
+						int iRange = Convert.ToInt32( m_RawIRange[iAdjustedIndex] );
 						if( iRange > ciCurrentRange_2mA )
 							iRange = ciCurrentRange_2mA;
 						//
@@ -5125,10 +5101,10 @@ namespace VersaSTATControl
 						//
 						FilePStatACCalibrationE2.SetParameters( 
 							dMagTemp, dPhaseTemp, 
-							Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
+							Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
 							iRange,
-							m_RawStatus2[iVirtualStartIdx],
-							Convert.ToDouble( m_RawACAmplitude[iVirtualStartIdx] ) );
+							m_RawStatus2[iAdjustedIndex],
+							Convert.ToDouble( m_RawACAmplitude[iAdjustedIndex] ) );
 											
 						if( this.m_bEnableCalibrationLCI )
 						{
@@ -5138,9 +5114,9 @@ namespace VersaSTATControl
 							//
 							clci = new CalibrateLCI(
 								FilePStatACCalibrationE2.Magnitude, FilePStatACCalibrationE2.Phase,
-								Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-								Convert.ToInt32( m_RawIRange[iVirtualStartIdx] ),
-								m_RawStatus2[iVirtualStartIdx]);
+								Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+								Convert.ToInt32( m_RawIRange[iAdjustedIndex] ),
+								m_RawStatus2[iAdjustedIndex]);
 							returnMe = clci.Real;
 						}
 						else
@@ -5152,52 +5128,52 @@ namespace VersaSTATControl
 			return returnMe;
 		}
 
-		public double GetZImagWithCalibrationCorrection(int iVirtualStartIdx)
+		public double GetZImagWithCalibrationCorrection(int iAdjustedIndex)
 		{
-			double returnMe = Convert.ToDouble( this.m_RawZImag[iVirtualStartIdx] );
+			double returnMe = Convert.ToDouble( this.m_RawZImag[iAdjustedIndex] );
 
-			if( (m_RawStatus[iVirtualStartIdx] & ciPStatGStatMode) != 0 )
+			if( (m_RawStatus[iAdjustedIndex] & ciPStatGStatMode) != 0 )
 			{
 				if( m_eCalType == VersaStatCommonDefinitions.ACCalType.TechniqueType2 && FileGStatACCalibrationE1 != null )
 				{
 					double dMagTemp = Math.Sqrt(
-						Math.Pow(Convert.ToDouble(m_RawZReal[iVirtualStartIdx]),2.0)  +
-						Math.Pow(Convert.ToDouble(m_RawZImag[iVirtualStartIdx]),2.0)
+						Math.Pow(Convert.ToDouble(m_RawZReal[iAdjustedIndex]),2.0)  +
+						Math.Pow(Convert.ToDouble(m_RawZImag[iAdjustedIndex]),2.0)
 						);
 
-					double dPhaseTemp = (Math.Atan2( Convert.ToDouble(m_RawZImag[iVirtualStartIdx])
-						, Convert.ToDouble(m_RawZReal[iVirtualStartIdx])))*360/Math.PI/2;
+					double dPhaseTemp = (Math.Atan2( Convert.ToDouble(m_RawZImag[iAdjustedIndex])
+						, Convert.ToDouble(m_RawZReal[iAdjustedIndex])))*360/Math.PI/2;
 
 					FileGStatACCalibrationE1.SetParameters( 
 						dMagTemp, dPhaseTemp, 
-						Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-						Convert.ToInt32( m_RawIRange[iVirtualStartIdx] ),
-						m_RawStatus[iVirtualStartIdx],
-						Convert.ToDouble( m_RawACAmplitude[iVirtualStartIdx] ) );
+						Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+						Convert.ToInt32( m_RawIRange[iAdjustedIndex] ),
+						m_RawStatus[iAdjustedIndex],
+						Convert.ToDouble( m_RawACAmplitude[iAdjustedIndex] ) );
 
 					returnMe = FileGStatACCalibrationE1.Imaginary;
 				}
 			}
-			else if( (m_RawStatus[iVirtualStartIdx] & ciPStatGStatMode) == 0 )
+			else if( (m_RawStatus[iAdjustedIndex] & ciPStatGStatMode) == 0 )
 			{
 				if( m_eCalType == VersaStatCommonDefinitions.ACCalType.TechniqueType2)
 				{
 					if( FilePStatACCalibrationE1 != null)
 					{
 						double dMagTemp = Math.Sqrt(
-							Math.Pow(Convert.ToDouble(m_RawZReal[iVirtualStartIdx]),2.0)  +
-							Math.Pow(Convert.ToDouble(m_RawZImag[iVirtualStartIdx]),2.0)
+							Math.Pow(Convert.ToDouble(m_RawZReal[iAdjustedIndex]),2.0)  +
+							Math.Pow(Convert.ToDouble(m_RawZImag[iAdjustedIndex]),2.0)
 							);
 
-						double dPhaseTemp = (Math.Atan2( Convert.ToDouble(m_RawZImag[iVirtualStartIdx])
-							, Convert.ToDouble(m_RawZReal[iVirtualStartIdx])))*360/Math.PI/2;
+						double dPhaseTemp = (Math.Atan2( Convert.ToDouble(m_RawZImag[iAdjustedIndex])
+							, Convert.ToDouble(m_RawZReal[iAdjustedIndex])))*360/Math.PI/2;
 
 						FilePStatACCalibrationE1.SetParameters( 
 							dMagTemp, dPhaseTemp, 
-							Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-							Convert.ToInt32( m_RawIRange[iVirtualStartIdx] ),
-							m_RawStatus[iVirtualStartIdx],
-							Convert.ToDouble( m_RawACAmplitude[iVirtualStartIdx] ) );
+							Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+							Convert.ToInt32( m_RawIRange[iAdjustedIndex] ),
+							m_RawStatus[iAdjustedIndex],
+							Convert.ToDouble( m_RawACAmplitude[iAdjustedIndex] ) );
 
 						returnMe = FilePStatACCalibrationE1.Imaginary;
 					}
@@ -5205,42 +5181,42 @@ namespace VersaSTATControl
 				else if( m_eCalType == VersaStatCommonDefinitions.ACCalType.PMC1000Base)
 				{
 					double dMagTemp = Math.Sqrt(
-						Math.Pow(Convert.ToDouble(m_RawZReal[iVirtualStartIdx]),2.0)  +
-						Math.Pow(Convert.ToDouble(m_RawZImag[iVirtualStartIdx]),2.0)
+						Math.Pow(Convert.ToDouble(m_RawZReal[iAdjustedIndex]),2.0)  +
+						Math.Pow(Convert.ToDouble(m_RawZImag[iAdjustedIndex]),2.0)
 						);
 
-					double dPhaseTemp = (Math.Atan2( Convert.ToDouble(m_RawZImag[iVirtualStartIdx])
-						, Convert.ToDouble(m_RawZReal[iVirtualStartIdx])))*360/Math.PI/2;
+					double dPhaseTemp = (Math.Atan2( Convert.ToDouble(m_RawZImag[iAdjustedIndex])
+						, Convert.ToDouble(m_RawZReal[iAdjustedIndex])))*360/Math.PI/2;
 
 					if( IsLCIPresent == false )
 					{
 						CalibratePMC1000 cpmc1000 = new CalibratePMC1000(
 							dMagTemp, dPhaseTemp, 
-							Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-							Convert.ToInt32( m_RawIRange[iVirtualStartIdx] ),
-							m_RawStatus[iVirtualStartIdx]);
+							Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+							Convert.ToInt32( m_RawIRange[iAdjustedIndex] ),
+							m_RawStatus[iAdjustedIndex]);
 						returnMe = cpmc1000.Imaginary;
 					}
 					else
 					{
-						int iRange = Convert.ToInt32( m_RawIRange[iVirtualStartIdx] );
+						int iRange = Convert.ToInt32( m_RawIRange[iAdjustedIndex] );
 						if( iRange > ciCurrentRange_2mA )
 							iRange = ciCurrentRange_2mA;
 									
 						CalibratePMC1000 cpmc1000 = new CalibratePMC1000(
 							dMagTemp, dPhaseTemp, 
-							Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
+							Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
 							iRange,
-							m_RawStatus[iVirtualStartIdx]);
+							m_RawStatus[iAdjustedIndex]);
 											
 						if( this.m_bEnableCalibrationLCI )
 						{
 							CalibrateLCI clci;
 							clci = new CalibrateLCI(
 								cpmc1000.Magnitude, cpmc1000.Phase,
-								Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-								Convert.ToInt32( m_RawIRange[iVirtualStartIdx] ),
-								m_RawStatus[iVirtualStartIdx]);
+								Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+								Convert.ToInt32( m_RawIRange[iAdjustedIndex] ),
+								m_RawStatus[iAdjustedIndex]);
 							returnMe = clci.Imaginary;
 						}
 						else
@@ -5250,42 +5226,42 @@ namespace VersaSTATControl
 				else if( m_eCalType == VersaStatCommonDefinitions.ACCalType.PARSTAT4000Base)
 				{
 					double dMagTemp = Math.Sqrt(
-						Math.Pow(Convert.ToDouble(m_RawZReal[iVirtualStartIdx]),2.0)  +
-						Math.Pow(Convert.ToDouble(m_RawZImag[iVirtualStartIdx]),2.0)
+						Math.Pow(Convert.ToDouble(m_RawZReal[iAdjustedIndex]),2.0)  +
+						Math.Pow(Convert.ToDouble(m_RawZImag[iAdjustedIndex]),2.0)
 						);
 
-					double dPhaseTemp = (Math.Atan2( Convert.ToDouble(m_RawZImag[iVirtualStartIdx])
-						, Convert.ToDouble(m_RawZReal[iVirtualStartIdx])))*360/Math.PI/2;
+					double dPhaseTemp = (Math.Atan2( Convert.ToDouble(m_RawZImag[iAdjustedIndex])
+						, Convert.ToDouble(m_RawZReal[iAdjustedIndex])))*360/Math.PI/2;
 
 					if( IsLCIPresent == false )
 					{
 						Calibrate4000HF c4HF = new Calibrate4000HF(
 							dMagTemp, dPhaseTemp, 
-							Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-							Convert.ToInt32( m_RawIRange[iVirtualStartIdx] ),
-							m_RawStatus[iVirtualStartIdx]);
+							Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+							Convert.ToInt32( m_RawIRange[iAdjustedIndex] ),
+							m_RawStatus[iAdjustedIndex]);
 						returnMe = c4HF.Imaginary;
 					}
 					else
 					{
-						int iRange = Convert.ToInt32( m_RawIRange[iVirtualStartIdx] );
+						int iRange = Convert.ToInt32( m_RawIRange[iAdjustedIndex] );
 						if( iRange > ciCurrentRange_2mA )
 							iRange = ciCurrentRange_2mA;
 									
 						Calibrate4000HF c4HF = new Calibrate4000HF(
 							dMagTemp, dPhaseTemp, 
-							Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
+							Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
 							iRange,
-							m_RawStatus[iVirtualStartIdx]);
+							m_RawStatus[iAdjustedIndex]);
 											
 						if( this.m_bEnableCalibrationLCI )
 						{
 							CalibrateLCI clci;
 							clci = new CalibrateLCI(
 								c4HF.Magnitude, c4HF.Phase,
-								Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-								Convert.ToInt32( m_RawIRange[iVirtualStartIdx] ),
-								m_RawStatus[iVirtualStartIdx]);
+								Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+								Convert.ToInt32( m_RawIRange[iAdjustedIndex] ),
+								m_RawStatus[iAdjustedIndex]);
 							returnMe = clci.Imaginary;
 						}
 						else
@@ -5295,12 +5271,12 @@ namespace VersaSTATControl
 				else
 				{
 					double dMagTemp = Math.Sqrt(
-						Math.Pow(Convert.ToDouble(m_RawZReal[iVirtualStartIdx]),2.0)  +
-						Math.Pow(Convert.ToDouble(m_RawZImag[iVirtualStartIdx]),2.0)
+						Math.Pow(Convert.ToDouble(m_RawZReal[iAdjustedIndex]),2.0)  +
+						Math.Pow(Convert.ToDouble(m_RawZImag[iAdjustedIndex]),2.0)
 						);
 
-					double dPhaseTemp = (Math.Atan2( Convert.ToDouble(m_RawZImag[iVirtualStartIdx])
-						, Convert.ToDouble(m_RawZReal[iVirtualStartIdx])))*360/Math.PI/2;
+					double dPhaseTemp = (Math.Atan2( Convert.ToDouble(m_RawZImag[iAdjustedIndex])
+						, Convert.ToDouble(m_RawZReal[iAdjustedIndex])))*360/Math.PI/2;
 
 					if( IsLCIPresent == true )
 					{
@@ -5308,23 +5284,23 @@ namespace VersaSTATControl
 						{
 							CalibrateV3V42ALCI v42Alci = new CalibrateV3V42ALCI(
 								dMagTemp, dPhaseTemp,
-								Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-								this.ConvertIRange(Convert.ToDouble( m_RawIRange[iVirtualStartIdx] )),
-								m_RawStatus[iVirtualStartIdx]);
+								Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+								this.ConvertIRange(Convert.ToDouble( m_RawIRange[iAdjustedIndex] )),
+								m_RawStatus[iAdjustedIndex]);
 							returnMe = v42Alci.Imaginary;
 						}
 						else if( m_eCalType == VersaStatCommonDefinitions.ACCalType.V3V4Rev4Base)
 						{
 							CalibrateV3V4R3 v4 = new CalibrateV3V4R3(
 								dMagTemp, dPhaseTemp,
-								Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-								this.ConvertIRange(Convert.ToDouble( m_RawIRange[iVirtualStartIdx] )),
-								m_RawStatus[iVirtualStartIdx]);
+								Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+								this.ConvertIRange(Convert.ToDouble( m_RawIRange[iAdjustedIndex] )),
+								m_RawStatus[iAdjustedIndex]);
 							returnMe = v4.Imaginary;
 						}
 						else if( m_eCalType == VersaStatCommonDefinitions.ACCalType.PreV3V4)
 						{
-							double dRange = ConvertIRange( Convert.ToInt32( m_RawIRange[iVirtualStartIdx] ) );
+							double dRange = ConvertIRange( Convert.ToInt32( m_RawIRange[iAdjustedIndex] ) );
 							//
 							// For any pre-v3 hardware (or undefined) - correct versa errors only (for 2mA or less current ranges).
 							//
@@ -5333,9 +5309,9 @@ namespace VersaSTATControl
 											
 							CalibrateV3V4 cv3 = new CalibrateV3V4(
 								dMagTemp, dPhaseTemp, 
-								Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
+								Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
 								dRange,
-								m_RawStatus[iVirtualStartIdx]);
+								m_RawStatus[iAdjustedIndex]);
 												
 							if( this.m_bEnableCalibrationLCI )
 							{
@@ -5345,9 +5321,9 @@ namespace VersaSTATControl
 								//
 								clci = new CalibrateLCI(
 									cv3.Magnitude, cv3.Phase,
-									Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-									Convert.ToInt32( m_RawIRange[iVirtualStartIdx] ),
-									m_RawStatus[iVirtualStartIdx]);
+									Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+									Convert.ToInt32( m_RawIRange[iAdjustedIndex] ),
+									m_RawStatus[iAdjustedIndex]);
 								returnMe = clci.Imaginary;
 							}
 							else
@@ -5360,27 +5336,27 @@ namespace VersaSTATControl
 						{
 							CalibrateV3V42A v42 = new CalibrateV3V42A(
 								dMagTemp, dPhaseTemp,
-								Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-								this.ConvertIRange(Convert.ToDouble( m_RawIRange[iVirtualStartIdx] )),
-								m_RawStatus[iVirtualStartIdx]);
+								Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+								this.ConvertIRange(Convert.ToDouble( m_RawIRange[iAdjustedIndex] )),
+								m_RawStatus[iAdjustedIndex]);
 							returnMe = v42.Imaginary;
 						}
 						else if( m_eCalType == VersaStatCommonDefinitions.ACCalType.V3V4Rev4Base)
 						{
 							CalibrateV3V4R3 v4 = new CalibrateV3V4R3(
 								dMagTemp, dPhaseTemp,
-								Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-								this.ConvertIRange(Convert.ToDouble( m_RawIRange[iVirtualStartIdx] )),
-								m_RawStatus[iVirtualStartIdx]);
+								Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+								this.ConvertIRange(Convert.ToDouble( m_RawIRange[iAdjustedIndex] )),
+								m_RawStatus[iAdjustedIndex]);
 							returnMe = v4.Imaginary;
 						}
 						else if( m_eCalType == VersaStatCommonDefinitions.ACCalType.PreV3V4)
 						{
 							CalibrateV3V4 cv3 = new CalibrateV3V4(
 								dMagTemp, dPhaseTemp,
-								Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-								this.ConvertIRange(Convert.ToDouble( m_RawIRange[iVirtualStartIdx] )),
-								m_RawStatus[iVirtualStartIdx]);
+								Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+								this.ConvertIRange(Convert.ToDouble( m_RawIRange[iAdjustedIndex] )),
+								m_RawStatus[iAdjustedIndex]);
 							returnMe = cv3.Imaginary;
 						}
 					}
@@ -5390,48 +5366,48 @@ namespace VersaSTATControl
 			return returnMe;
 		}
 
-		public double GetZ2ImagWithCalibrationCorrection(int iVirtualStartIdx)
+		public double GetZ2ImagWithCalibrationCorrection(int iAdjustedIndex)
 		{
-			double returnMe = Convert.ToDouble( this.m_RawZ2Imag[iVirtualStartIdx] );
+			double returnMe = Convert.ToDouble( this.m_RawZ2Imag[iAdjustedIndex] );
 
 			double dMagTemp = Math.Sqrt(
-				Math.Pow(Convert.ToDouble(m_RawZ2Real[iVirtualStartIdx]),2.0)  +
-				Math.Pow(Convert.ToDouble(m_RawZ2Imag[iVirtualStartIdx]),2.0)
+				Math.Pow(Convert.ToDouble(m_RawZ2Real[iAdjustedIndex]),2.0)  +
+				Math.Pow(Convert.ToDouble(m_RawZ2Imag[iAdjustedIndex]),2.0)
 				);
 
-			double dPhaseTemp = (Math.Atan2( Convert.ToDouble(m_RawZ2Imag[iVirtualStartIdx])
-				, Convert.ToDouble(m_RawZ2Real[iVirtualStartIdx])))*360/Math.PI/2;
+			double dPhaseTemp = (Math.Atan2( Convert.ToDouble(m_RawZ2Imag[iAdjustedIndex])
+				, Convert.ToDouble(m_RawZ2Real[iAdjustedIndex])))*360/Math.PI/2;
 
-			if( (m_RawStatus[iVirtualStartIdx] & ciPStatGStatMode) != 0 )
+			if( (m_RawStatus[iAdjustedIndex] & ciPStatGStatMode) != 0 )
 			{
 				if( m_eCalType == VersaStatCommonDefinitions.ACCalType.TechniqueType2 && FileGStatACCalibrationE2 != null)
 				{
 					FileGStatACCalibrationE2.SetParameters( 
 						dMagTemp, dPhaseTemp, 
-						Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-						Convert.ToInt32( m_RawIRange[iVirtualStartIdx] ),
-						m_RawStatus2[iVirtualStartIdx],
-						Convert.ToDouble( m_RawACAmplitude[iVirtualStartIdx] ) );
+						Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+						Convert.ToInt32( m_RawIRange[iAdjustedIndex] ),
+						m_RawStatus2[iAdjustedIndex],
+						Convert.ToDouble( m_RawACAmplitude[iAdjustedIndex] ) );
 
 					returnMe = FileGStatACCalibrationE2.Imaginary;
 				}
 			}
-			else if( (m_RawStatus[iVirtualStartIdx] & ciPStatGStatMode) == 0 && m_eCalType == VersaStatCommonDefinitions.ACCalType.TechniqueType2 && FilePStatACCalibrationE2 != null)
+			else if( (m_RawStatus[iAdjustedIndex] & ciPStatGStatMode) == 0 && m_eCalType == VersaStatCommonDefinitions.ACCalType.TechniqueType2 && FilePStatACCalibrationE2 != null)
 			{
 				if( IsLCIPresent == false )
 				{
 					FilePStatACCalibrationE2.SetParameters( 
 						dMagTemp, dPhaseTemp, 
-						Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-						Convert.ToInt32( m_RawIRange[iVirtualStartIdx] ),
-						m_RawStatus2[iVirtualStartIdx],
-						Convert.ToDouble( m_RawACAmplitude[iVirtualStartIdx] ) );
+						Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+						Convert.ToInt32( m_RawIRange[iAdjustedIndex] ),
+						m_RawStatus2[iAdjustedIndex],
+						Convert.ToDouble( m_RawACAmplitude[iAdjustedIndex] ) );
 
 					returnMe = FilePStatACCalibrationE2.Imaginary;
 				}
 				else
 				{
-					int iRange = Convert.ToInt32( m_RawIRange[iVirtualStartIdx] );
+					int iRange = Convert.ToInt32( m_RawIRange[iAdjustedIndex] );
 					if( iRange > ciCurrentRange_2mA )
 						iRange = ciCurrentRange_2mA;
 					//
@@ -5439,10 +5415,10 @@ namespace VersaSTATControl
 					//
 					FilePStatACCalibrationE2.SetParameters( 
 						dMagTemp, dPhaseTemp, 
-						Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
+						Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
 						iRange,
-						m_RawStatus2[iVirtualStartIdx],
-						Convert.ToDouble( m_RawACAmplitude[iVirtualStartIdx] ) );
+						m_RawStatus2[iAdjustedIndex],
+						Convert.ToDouble( m_RawACAmplitude[iAdjustedIndex] ) );
 											
 					if( this.m_bEnableCalibrationLCI )
 					{
@@ -5452,9 +5428,9 @@ namespace VersaSTATControl
 						//
 						clci = new CalibrateLCI(
 							FilePStatACCalibrationE2.Magnitude, FilePStatACCalibrationE2.Phase,
-							Convert.ToDouble( m_RawFreq[iVirtualStartIdx] ), 
-							Convert.ToInt32( m_RawIRange[iVirtualStartIdx] ),
-							m_RawStatus2[iVirtualStartIdx]);
+							Convert.ToDouble( m_RawFreq[iAdjustedIndex] ), 
+							Convert.ToInt32( m_RawIRange[iAdjustedIndex] ),
+							m_RawStatus2[iAdjustedIndex]);
 						returnMe = clci.Imaginary;
 					}
 					else
