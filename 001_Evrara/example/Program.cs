@@ -36,6 +36,12 @@ class Program
 		{
 			device.SetPointReached += delegate { reached.Set(); };
 			param.SetPoint = wavelength;
+			if (param.SetPoint != wavelength)
+			{
+				Console.WriteLine("{0} set point {1} {2} refused", param.Name, wavelength, param.Unit);
+				device.Disconnect();
+				return;
+			}
 			reached.Wait();
 		}
 		Console.WriteLine("{0} set point reached: {1} {2}", param.Name, param.SetPoint, param.Unit);
