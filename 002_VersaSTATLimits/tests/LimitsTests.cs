@@ -23,6 +23,8 @@ namespace VersaSTATControl.Tests
         {
             Assert.Equal(0.071, new VersaSTAT3Limits { MinAppliedCurrent = -0.1 }.MaxACRMSAmps);
             Assert.Equal(1.0, new VersaSTAT42ALimits().MaxACRMSAmps);
+            Assert.Equal(0.02, new PARSTAT4000withLCILimits().MaxACRMSAmps);       // the LCI's 20 mA, not 200 mA
+            Assert.Equal(0.02, new PARSTAT4000PluswithLCILimits().MaxACRMSAmps);
         }
 
         [Fact]

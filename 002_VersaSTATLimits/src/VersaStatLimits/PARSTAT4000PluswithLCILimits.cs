@@ -76,7 +76,7 @@ namespace VersaStatLimits
 		{
 			get
 			{
-				return 0.2;
+				return 0.02;
 			}
 		}
 		#endregion
