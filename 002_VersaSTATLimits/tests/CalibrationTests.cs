@@ -58,6 +58,17 @@ namespace VersaSTATControl.Tests
         }
 
         [Fact]
+        public void PStatType2LeavesTheValueUncorrectedWhenATableCannotBeRead()
+        {
+            // band 5 of the x5 E gain tables (51, 52) unreadable: the 100 mV tables (9, 10) must not be applied alone
+            string cal = CalString(62).Replace("[ 51.5 5E-6 ]", "[ x ]").Replace("[ 52.5 5E-6 ]", "[ x ]");
+            var pstat = new PStatACCalibrationTechniqueType2(ref cal, true);
+            pstat.SetParameters(2.0, -10.0, 1e5, 1, 0x8010, 0.1);
+            Assert.Equal(2.0, pstat.Magnitude);
+            Assert.Equal(-10.0, pstat.Phase);
+        }
+
+        [Fact]
         public void GStatType2AppliesRangeTablesInACommaCulture()
         {
             var culture = CultureInfo.CurrentCulture;

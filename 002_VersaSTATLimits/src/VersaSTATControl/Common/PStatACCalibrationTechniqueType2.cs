@@ -290,7 +290,9 @@ namespace VersaSTATControl
 					}
 				}
 				catch (Exception)
-				{}
+				{
+					dMagnitude = m_dMagnitude;	// all of the correction or none
+				}
 				return dMagnitude;
 			}
 		}
@@ -388,7 +390,9 @@ namespace VersaSTATControl
 					}
 				}
 				catch (Exception) 
-				{ }
+				{
+					dPhase = m_dPhase;	// all of the correction or none
+				}
 				return dPhase;
 			}
 		}
