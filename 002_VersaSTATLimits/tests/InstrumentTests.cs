@@ -1,4 +1,5 @@
 using System.Globalization;
+using System.IO;
 using VersaStatLimits;
 using WinUsbInterface;
 using Xunit;
@@ -73,6 +74,27 @@ namespace VersaSTATControl.Tests
             Assert.Equal(strRange, immediate.GetIRange());
             Assert.Equal(fCurrent, immediate.GetI(), 1e-6 * fCurrent);
             Assert.Contains("MODE GSTAT", device.ReceivedCommands);
+        }
+
+        [Fact]
+        public void AcAmplitudeTakesBothEndsOfItsRange()
+        {
+            VersaSTATUsbDevice device;
+            Immediate immediate = Connect(VersaSTAT4, out device).Immediate;
+            immediate.SetACAmplitude(0f);
+            immediate.SetACAmplitude(1f);
+            immediate.SetACAmplitude(1.5f);
+            Assert.Equal(new[] { "SRDC ~0~", "SRDC ~1~" }, device.ReceivedCommands);
+        }
+
+        [Fact]
+        public void UpdateStatusOfAnInstrumentThatIsGoneFails()
+        {
+            VersaSTATUsbDevice device;
+            Immediate immediate = Connect(VersaSTAT4, out device).Immediate;
+            immediate.UpdateStatus();
+            VersaSTATUsbDevice.DetachAll();   // unplugged
+            Assert.Throws<IOException>(() => immediate.UpdateStatus());
         }
 
         [Fact]

@@ -4,7 +4,8 @@
 // that Immediate sends from its state and a resistive cell (the internal dummy cell or the external
 // cell: a resistor behind an open-circuit potential), and runs experiment sequences, returning one
 // segment of points per action in the big-endian layout that VersaSTATData.ProcessNewData reads.
-// Numbers in commands and replies carry a decimal point, whatever the PC's culture.
+// Numbers in commands and replies carry a decimal point, whatever the PC's culture. A command to an
+// instrument that was detached (unplugged) fails.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -128,6 +129,11 @@ namespace WinUsbInterface
 
 		public string SendCommand(string strCommand)
 		{
+			lock (s_Attached)
+			{
+				if (!s_Attached.Contains(this))
+					throw new IOException("The instrument was removed");
+			}
 			lock (this)
 			{
 				ReceivedCommands.Add(strCommand);

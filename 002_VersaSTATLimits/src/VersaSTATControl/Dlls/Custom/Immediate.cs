@@ -518,7 +518,7 @@ namespace VersaSTATControl
 		public void SetACAmplitude(float fRMSAmplitude)
 		{
 			//Max value of ac amplitude depends on the instrument, region, etc
-			if(fRMSAmplitude > 0.0 && fRMSAmplitude < 1.0)
+			if(fRMSAmplitude >= 0.0 && fRMSAmplitude <= 1.0)
 			{
 				m_Instrument.SendDirectCommand("SRDC ~" + fRMSAmplitude.ToString(CultureInfo.InvariantCulture) + "~");
 			}
@@ -555,28 +555,26 @@ namespace VersaSTATControl
 		/// </summary> 
 		public void UpdateStatus()
 		{
-			try
+			if(m_Instrument.IsOpen())
 			{
-				if(m_Instrument.IsOpen())
+				string strResponse;
+				strResponse = m_Instrument.SendDirectCommand("GETS");
+
+				//split out the measured Voltage and Current
+				string[] splitString = strResponse.Split('~');
+
+				if(splitString.Length == 3)
 				{
-					string strResponse;
-					strResponse = m_Instrument.SendDirectCommand("GETS");
-
-					//split out the measured Voltage and Current
-					string[] splitString = strResponse.Split('~');
-
-					if(splitString.Length == 3)
-					{
-						m_dMeasuredE = Convert.ToDouble(splitString[0], CultureInfo.InvariantCulture);
-						m_dMeasuredI = Convert.ToDouble(splitString[1], CultureInfo.InvariantCulture);
-						m_iStatus = Convert.ToInt32(splitString[2]);
-
-					}
+					m_dMeasuredE = Convert.ToDouble(splitString[0], CultureInfo.InvariantCulture);
+					m_dMeasuredI = Convert.ToDouble(splitString[1], CultureInfo.InvariantCulture);
+					m_iStatus = Convert.ToInt32(splitString[2]);
 
 				}
-			}
-			catch (System.Exception)
-			{
+				else
+				{
+					throw new FormatException("UpdateStatus - unexpected reply: " + strResponse);
+				}
+
 			}
 
 		}
