@@ -233,6 +233,28 @@ namespace VersaSTATControl.Tests
         }
 
         [Fact]
+        public void AuxiliaryChannelsHoldTheLastReadingAtThePointsTime()
+        {
+            var d = Decode(Dc(1500000));
+            for (int k = 0; k < 4; k++)   // readings at 0, 1, 2, 3 s; channel c reads 10 c + k
+                d.ProcessNewAdvAuxData(k, 10 + k, 20 + k, 30 + k, k);
+
+            for (int c = 0; c < 4; c++)
+                Assert.Equal(new[] { 10.0 * c + 1 }, Get(d, $"AAI Chn {c} (V)"));
+        }
+
+        [Fact]
+        public void TruncatedPointIsDroppedWholeAndThePointsBeforeItCount()
+        {
+            var d = Decode(Dc(0), Ac(9, 1000000, 0, 0, 0, 0, 0, 0, 0).Take(40).ToArray());
+            Assert.Equal(1, d.NumPointsReady);
+
+            d.ProcessNewData(Dc(2000000, seg: 2));
+            Assert.Equal(new[] { 1.0, 2 }, Get(d, "Segment"));
+            Assert.Equal(new[] { 0.0, 2 }, Get(d, "Elapsed Time (s)"));
+        }
+
+        [Fact]
         public void UnknownAcquisitionModeAddsNothing()
         {
             var d = Decode(Point(17, 0, 4, new object[] { 0, 0, 0, 0f }));

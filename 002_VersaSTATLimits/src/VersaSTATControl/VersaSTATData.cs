@@ -819,6 +819,10 @@ namespace VersaSTATControl
 								if( usAcqMode < 0 || usAcqMode > 16 )
 									throw new System.InvalidOperationException("ProcessNewData(): usAcqMode < 0 || usAcqMode > 16, usAcqMode = " + usAcqMode);
 
+								// the rest of an AC point is 90 bytes, of any other 46: take none of a truncated one
+								if( reader.BaseStream.Length - reader.BaseStream.Position < ((usAcqMode == 9 || usAcqMode == 12) ? 90 : 46) )
+									throw new EndOfStreamException("ProcessNewData(): truncated point, usAcqMode = " + usAcqMode);
+
 								if( usAcqMode == 9 || usAcqMode == 12)		// data type 9 == AC data
 								{
 									m_RawStatus2.Add(WinUsbInterface.ByteSwap.swap(reader.ReadUInt16()));
@@ -1019,6 +1023,7 @@ namespace VersaSTATControl
 						catch(System.Exception ex)
 						{
 							Trace.WriteLine( "ProcessNewData - " + ex.Message );
+							CalculateTotalPoints2();	// count the points taken before the error
 						}
 					}
 				}
@@ -3653,7 +3658,7 @@ namespace VersaSTATControl
 							
 								if(y>0)
 								{
-									dValues[x] = Convert.ToDouble(m_rawAdvAux1Data[y]);
+									dValues[x] = Convert.ToDouble(m_rawAdvAux1Data[y-1]);
 								}
 								
 								if(dTempTime > dTime)
@@ -3675,7 +3680,7 @@ namespace VersaSTATControl
 							
 								if(y>0)
 								{
-									dValues[x] = Convert.ToDouble(m_rawAdvAux2Data[y]);
+									dValues[x] = Convert.ToDouble(m_rawAdvAux2Data[y-1]);
 								}
 
 								if(dTempTime > dTime)
